@@ -1,0 +1,28 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class GAMEScreenCapturerFromKiller : MonoBehaviour
+{
+	private void DeadSeq()
+	{
+		if (!base.enabled)
+		{
+			return;
+		}
+		Vector3 position = base.transform.position;
+		base.StartCoroutine(this.go(position));
+	}
+
+	private void Start()
+	{
+	}
+
+	private IEnumerator go(Vector3 poz)
+	{
+		// Position is read before this wait, so the capture uses the spot at death.
+		yield return new WaitForEndOfFrame();
+		UnityEngine.Object.FindObjectOfType<GAMEScreenshotCamera>().TakeScreenshot(poz);
+		yield break;
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, holds no logic.
+/// </summary>
+public class GUINoMoneyMessageController : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+	
+    }
+	
+    // Update is called once per frame
+    void Update ()
+    {
+	
+    }
+}

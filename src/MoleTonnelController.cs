@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+public class MoleTonnelController : MonoBehaviour
+{
+	public GameObject[] tonnels;
+
+	public int count;
+
+	public GameObject sample;
+
+	private void Awake()
+	{
+		for (int i = 0; i < this.count; i++)
+		{
+			// Creates count inactive copies of sample when the scene loads.
+			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.sample);
+			gameObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Staticable : MonoBehaviour {
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Flags occupy the top byte, leaving the low 24 bits of a packed tile value free. Combine them
+/// with bitwise OR.
+/// </summary>
+[System.Flags]
+public enum tk2dTileFlags
+{
+    None = 0x00000000,
+    FlipX = 0x01000000,
+    FlipY = 0x02000000,
+    Rot90 = 0x04000000
+}
