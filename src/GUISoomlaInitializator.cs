@@ -23,6 +23,8 @@ public class GUISoomlaInitializator : MonoBehaviour
         if (!init)
         {
             SoomlaProfile.Initialize ();
+            SoomlaStore.Initialize (new WaterfallAssets ());
+            new SoomlaStoreHandler ();
             init = true;
         }
     }

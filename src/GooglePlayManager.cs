@@ -49,7 +49,7 @@ public class GooglePlayManager : MonoBehaviour
 
     public static void PostScore(int value)
     {
-        Social.ReportScore(value, "YOUR_LEADERBOARD_ID", instance.OnReportScore);
+        Social.ReportScore(value, GooglePlayAssets.leaderboard_highscores, instance.OnReportScore);
     }
 
     void OnReportScore(bool success)

@@ -43,7 +43,7 @@ public class ShopController : MonoBehaviour
 
 	public void BuyChar()
 	{
-		if (CSC.chars[currentChar].lockType == Character.LockType.Lock)
+		if (CSC.chars[currentChar].lockType == Character.LockType.Locked)
 		{
 			GUIErrorMessage.ShowMessage("Character " + CSC.chars[currentChar].name + " locked!", "", "");
 			return;

@@ -31,7 +31,7 @@ public class Updatable : MonoBehaviour
 	
 	private void Cache()
 	{
-		components = new List<UpdatableMethod>();
+		this.components = new List<UpdatableMethod>();
 		
 		Component[] components = this.GetComponents<Component>();
 		

@@ -1,0 +1,24 @@
+// Stand-in for the ads service (UnityEngine.Advertisements): an ad is ready unless a test says not, and plays to its end.
+using System;
+using UnityEngine;
+
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult { Failed, Skipped, Finished }
+
+	public class ShowOptions
+	{
+		public Action<ShowResult> resultCallback;
+	}
+
+	public static class Advertisement
+	{
+		public static bool ready = true;
+		public static bool IsReady() => ready;
+		public static void Show(string zoneId, ShowOptions options)
+		{
+			Engine.Print("ad: " + zoneId + " shown to its end");
+			options?.resultCallback?.Invoke(ShowResult.Finished);
+		}
+	}
+}
