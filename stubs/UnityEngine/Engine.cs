@@ -300,7 +300,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			var rootCopy = CopyTree(srcRoot, null, map);
 			foreach (var pair in map.ToList())
-				if (pair.Key is Component sc) CopyFields(sc, (Component)pair.Value, map);
+				if (pair.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)pair.Value, map);
 			rootCopy.name = srcRoot.name + "(Clone)";
 			if (position.HasValue) rootCopy.transform.position = position.Value;
 			if (rotation.HasValue) rootCopy.transform.rotation = rotation.Value;
@@ -343,7 +343,7 @@ namespace UnityEngine
 			for (var t = type; t != null && t != typeof(Object) && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly && !all) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly && !all) continue;
 					if (all || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) yield return f;
 				}
 		}

@@ -216,11 +216,21 @@ namespace UnityEngine
 	{
 		public Mesh sharedMesh;
 		[NonSerialized] Mesh instance;
-		/// <summary>The first read makes this filter's own copy of the shared mesh.</summary>
+		/// <summary>The first read makes this filter's own copy of the shared mesh (a 10 x 10 plane when none is set).</summary>
 		public Mesh mesh
 		{
-			get { if (instance == null && sharedMesh != null) sharedMesh = instance = sharedMesh.Copy(); return instance; }
+			get { if (instance == null) sharedMesh = instance = sharedMesh == null ? Plane() : sharedMesh.Copy(); return instance; }
 			set { sharedMesh = instance = value; }
+		}
+		static Mesh Plane()
+		{
+			var m = new Mesh { name = "Plane", vertices = new Vector3[121], uv = new Vector2[121] };
+			for (int i = 0; i < 121; i++)
+			{
+				m.vertices[i] = new Vector3(i % 11 - 5, 0, i / 11 - 5);
+				m.uv[i] = new Vector2(i % 11 / 10f, i / 11 / 10f);
+			}
+			return m;
 		}
 	}
 
@@ -255,8 +265,8 @@ namespace UnityEngine
 		}
 		public void PlayOneShot(AudioClip c, float volumeScale = 1) => Report(c, volume * volumeScale);
 		public void Stop() => isPlaying = false;
-		public void Pause() => isPlaying = false;
-		public void UnPause() => isPlaying = clip != null;
+		public void Pause() { isPlaying = false; Engine.Print("sound: " + clip?.name + " paused"); }
+		public void UnPause() { isPlaying = clip != null; Engine.Print("sound: " + clip?.name + " resumed"); }
 		void Report(AudioClip c, float v)
 		{
 			string line = "sound: " + (c == null ? "(none)" : c.name) + " volume " + v.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + (loop ? " loop" : "");

@@ -96,18 +96,13 @@ namespace UnityEngine
 	/// <summary>A real HTTP GET; honours the http_proxy setting.</summary>
 	public class WWW
 	{
-		static HttpClient client;
 		readonly Task<string> request;
 		public WWW(string url)
 		{
-			if (client == null)
-			{
-				var proxy = Environment.GetEnvironmentVariable("http_proxy");
-				var handler = new HttpClientHandler();
-				if (!string.IsNullOrEmpty(proxy)) { handler.Proxy = new WebProxy(proxy); handler.UseProxy = true; }
-				client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
-			}
-			request = client.GetStringAsync(url);
+			var proxy = Environment.GetEnvironmentVariable("http_proxy");
+			var handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy) };
+			if (handler.UseProxy) handler.Proxy = new WebProxy(proxy);
+			request = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) }.GetStringAsync(url);
 		}
 		public bool isDone => request.IsCompleted;
 		public string text => request.IsCompletedSuccessfully ? request.Result : "";

@@ -1,4 +1,5 @@
 // Stand-in for the Destructible 2D plug-in: an alpha grid over the sprite that stamps clear and that holds bodies up.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -9,10 +10,15 @@ public class D2D_Destructible : MonoBehaviour
 	float[] alpha;
 	Bounds area;
 
+	static readonly List<D2D_Destructible> active = new List<D2D_Destructible>();
+
 	static D2D_Destructible()
 	{
-		Physics2D.grounds.Add(point => FindObjectsOfType(typeof(D2D_Destructible)).Cast<D2D_Destructible>().Any(d => d.Solid(point)));
+		Physics2D.grounds.Add(point => active.Any(d => d.Solid(point)));
 	}
+
+	void OnEnable() { active.Add(this); }
+	void OnDisable() { active.Remove(this); }
 
 	void Awake()
 	{
@@ -37,7 +43,7 @@ public class D2D_Destructible : MonoBehaviour
 	/// <summary>Clears the stamp's area (its alpha times hardness) on every destructible whose layer is in the mask.</summary>
 	public static void StampAll(Vector2 position, Vector2 size, float angle, Texture2D stamp, float hardness, int layerMask)
 	{
-		foreach (D2D_Destructible d in FindObjectsOfType(typeof(D2D_Destructible)))
+		foreach (var d in active.ToArray())
 			if ((layerMask & (1 << d.gameObject.layer)) != 0) d.Stamp(position, size, stamp, hardness);
 	}
 

@@ -72,14 +72,21 @@ public class tk2dSpriteAnimationClip
 	public float length = 1;
 }
 
-public class tk2dSpriteAnimation : MonoBehaviour
+/// <summary>A library of blank clips.</summary>
+[Serializable]
+public class tk2dSpriteAnimation
 {
-	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
+	public tk2dSpriteAnimationClip[] clips =
+	{
+		new tk2dSpriteAnimationClip { name = "idle", length = 1 },
+		new tk2dSpriteAnimationClip { name = "blink", length = 0.5f },
+		new tk2dSpriteAnimationClip { name = "wave", length = 2 }
+	};
 }
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public tk2dSpriteAnimation Library;
+	public tk2dSpriteAnimation Library = new tk2dSpriteAnimation();
 	public tk2dSpriteAnimationClip DefaultClip;
 	tk2dSpriteAnimationClip current;
 	float time;

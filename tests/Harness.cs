@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Plays the start in-process on a fresh data folder and keeps what it prints.</summary>
+public class Harness
+{
+	protected readonly StringWriter output = new StringWriter();
+	static int timePort;
+
+	protected Harness()
+	{
+		var data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA", data);
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		Engine.Out = output;
+		Soomla.Store.AppStore.answerPaid = false;
+		UnityEngine.Advertisements.Advertisement.ready = true;
+		Play.Program.Boot();
+	}
+
+	/// <summary>Points http_proxy at an in-process replacement time server.</summary>
+	protected static void TimeServerUp()
+	{
+		if (timePort == 0)
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			timePort = ((IPEndPoint)listener.LocalEndpoint).Port;
+			new Thread(() => TimeServer.Serve(listener)) { IsBackground = true }.Start();
+		}
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + timePort);
+	}
+
+	protected void Do(params string[] commands)
+	{
+		foreach (var c in commands) Play.Program.Do(c);
+	}
+
+	/// <summary>Steps frames until the condition holds (at most limit frames).</summary>
+	protected bool Until(Func<bool> condition, int limit = 900)
+	{
+		for (int i = 0; i < limit && !condition(); i++) Engine.Step();
+		return condition();
+	}
+
+	protected void ToGame()
+	{
+		Do("frames 2", "click Play");
+		Assert.True(Until(() => Engine.sceneName == "Game"));
+		Do("frames 3");
+	}
+
+	protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+	protected string Printed => output.ToString();
+	protected static int Balance(string id) => Soomla.Store.StoreInventory.GetItemBalance(id);
+}
