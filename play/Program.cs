@@ -84,6 +84,12 @@ namespace Play
 			var player = UnityEngine.Object.FindObjectOfType<PlayerController>();
 			if (player != null && Camera.main != null)
 				Engine.Print("player at screen " + Camera.main.WorldToScreenPoint(player.transform.position) + ", points " + PlayerController.Points);
+			foreach (var o in UnityEngine.Object.FindObjectsOfType(typeof(DynamicObstacle)).Cast<DynamicObstacle>())
+			{
+				var at = Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(o.transform.position);
+				if (at.x >= 0 && at.y >= 0 && at.x <= Screen.width && at.y <= Screen.height)
+					Engine.Print("obstacle " + o.name + " at screen " + at + ", world " + o.transform.position);
+			}
 			foreach (var box in GUILayout.boxes) Engine.Print("box: " + box.Replace("\n", " / "));
 		}
 

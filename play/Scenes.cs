@@ -35,7 +35,7 @@ namespace Play
 
 		static Camera MainCamera(float y)
 		{
-			var go = Obj("Main Camera").At(0, y, -10);
+			var go = Obj("MainCamera").At(0, y, -10);
 			go.tag = "MainCamera";
 			var cam = go.AddComponent<Camera>();
 			cam.orthographicSize = 6.4f;
@@ -51,10 +51,10 @@ namespace Play
 			{
 				name = g.Name, id = g.ItemId, spriteInCollection = i, symbolType = (Character.SymbolType)(i % 6),
 				lockType = i < goods.Length - 3 ? Character.LockType.Open : Character.LockType.Locked,
-				body = Engine.Prefab(() => { var b = Obj(g.Name + " Body"); b.AddComponent<MeshRenderer>(); b.AddComponent<tk2dSprite>(); return b; }).AddComponent<PlayerBody>(),
+				body = Engine.Prefab(() => { var b = Obj(g.Name + "Body"); b.AddComponent<MeshRenderer>(); b.AddComponent<tk2dSprite>(); return b; }).AddComponent<PlayerBody>(),
 				animatedPrefub = Engine.Prefab(() =>
 				{
-					var a = Obj(g.Name + " Animated");
+					var a = Obj(g.Name + "Animated");
 					Sprite("Sprite", a.transform);
 					a.AddComponent<tk2dSpriteAnimator>();
 					a.AddComponent<CharAnimationController>();
@@ -69,7 +69,7 @@ namespace Play
 			MainCamera(0);
 			Stock();
 			Text("GUI", null, "EN");
-			var ui = Obj("UI Camera");
+			var ui = Obj("UICamera");
 			ui.tag = "UICamera";
 			ui.AddComponent<Camera>();
 			var u = ui.transform;
@@ -202,6 +202,7 @@ namespace Play
 
 			Obj("Limit", cam.transform).At(0, 0, 10).AddComponent<LimitBlock>();
 			Obj("Walls", cam.transform).At(0, 0, 10).AddComponent<WallController>();
+			cam.transform.Find("Walls/Claw").gameObject.AddComponent<GAMESfxPlayer>().clip = Clip("claw");
 
 			var dig = Obj("Digging");
 			var touch = dig.AddComponent<TouchDigging>();
@@ -224,9 +225,9 @@ namespace Play
 			var pc = player.AddComponent<PlayerController>();
 			pc.startPosition = new Vector3(0, 1, 0);
 			pc.body = stock.chars[0].body;
-			pc.icon = Sprite("Player Icon", null).gameObject.AddComponent<PlayerIcon>();
-			pc.symbol = Sprite("Player Symbol", null).gameObject.AddComponent<PlayerSymbol>();
-			pc.skeleton = Obj("Player Skeleton").AddComponent<PlayerSkeleton>();
+			pc.icon = Sprite("PlayerIcon", null).gameObject.AddComponent<PlayerIcon>();
+			pc.symbol = Sprite("PlayerSymbol", null).gameObject.AddComponent<PlayerSymbol>();
+			pc.skeleton = Obj("PlayerSkeleton").AddComponent<PlayerSkeleton>();
 			player.AddComponent<GAMEModelChoser>();
 			var inWater = player.AddComponent<GAMEInWaterController>();
 			inWater.maxLifeWithoutWater = 20; inWater.forceToPoint = 360;
@@ -325,7 +326,7 @@ namespace Play
 
 		static void Windows()
 		{
-			var uiCam = Obj("UI Camera");
+			var uiCam = Obj("UICamera");
 			uiCam.tag = "UICamera";
 			uiCam.AddComponent<Camera>();
 			var ui = Obj("UI", uiCam.transform);

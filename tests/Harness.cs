@@ -23,6 +23,7 @@ public class Harness
 		Engine.Out = output;
 		Soomla.Store.AppStore.answerPaid = false;
 		UnityEngine.Advertisements.Advertisement.ready = true;
+		UnityEngine.Random.InitState(7);
 		Play.Program.Boot();
 	}
 
@@ -57,6 +58,19 @@ public class Harness
 		Assert.True(Until(() => Engine.sceneName == "Game"));
 		Do("frames 3");
 	}
+
+	/// <summary>Makes the generator spawn one obstacle of type T (as its weighted pick would), then moves it.</summary>
+	protected static T Spawn<T>(Vector3 position) where T : DynamicObstacle
+	{
+		var generator = Find<ObstacleGenerator>();
+		var entry = generator.chances.First(c => c.obstacle is T);
+		typeof(ObstacleGenerator).GetMethod("Create", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(generator, new object[] { entry });
+		var obstacle = (T)entry.pool.Last(o => o.gameObject.activeSelf);
+		obstacle.transform.position = position;
+		return obstacle;
+	}
+
+	protected static PlayerController Player => Find<PlayerController>();
 
 	protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 	protected string Printed => output.ToString();

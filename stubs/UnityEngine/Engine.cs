@@ -43,7 +43,11 @@ namespace UnityEngine
 		/// <summary>Drops every object, scene and static engine state: a fresh player.</summary>
 		public static void Reset()
 		{
-			foreach (var go in objects.ToArray()) go.destroyed = true;
+			foreach (var go in objects.ToArray())
+			{
+				go.destroyed = true;
+				foreach (var c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); pendingStart.Clear(); coroutines.Clear(); pendingDestroy.Clear();
 			scenes.Clear(); visible.Clear(); pendingLoad = null; sceneName = ""; sceneIndex = -1;
 			Time.Reset(); Input.Set(Vector3.zero, false); GUILayout.boxes.Clear(); PlayerPrefs.Reload();
@@ -149,7 +153,12 @@ namespace UnityEngine
 				object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
 				if (result is IEnumerator e) StartCoroutine((MonoBehaviour)c, e);
 			}
-			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
+			catch (TargetInvocationException ex)
+			{
+				Exception inner = ex;
+				while (inner is TargetInvocationException && inner.InnerException != null) inner = inner.InnerException;
+				Debug.LogException(inner);
+			}
 			return true;
 		}
 

@@ -148,7 +148,7 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			foreach (var go in Engine.objects.ToArray())
-				if (go.live && (go.name == name || Path(go.transform) == name.TrimStart('/'))) return go;
+				if (go.live && (go.name == name || name.Contains('/') && ("/" + Path(go.transform)).EndsWith("/" + name.TrimStart('/')))) return go;
 			return null;
 		}
 		static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;

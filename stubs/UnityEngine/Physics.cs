@@ -145,6 +145,7 @@ namespace UnityEngine
 			foreach (var pair in now)
 			{
 				var (a, b) = pair.Key;
+				if (!a.enabled || !b.enabled) continue;
 				bool known = before.ContainsKey(pair.Key);
 				if (pair.Value) Both(a, b, known ? "OnTriggerStay2D" : "OnTriggerEnter2D", x => x);
 				else if (!known)

@@ -26,6 +26,7 @@ public class Go : MonoBehaviour
 	{
 		if (instance == null)
 		{
+			tweens.Clear();
 			var go = new GameObject("GoKit");
 			DontDestroyOnLoad(go);
 			instance = go.AddComponent<Go>();
