@@ -79,18 +79,24 @@ namespace Play
 			if (ui != null)
 				Engine.Print("windows: " + string.Join(", ", ui.GetComponentsInChildren<Transform>().Where(t => t.parent == ui.transform || t.parent?.parent == ui.transform && t.parent.GetComponent<InGameMenuController>() != null)
 					.Where(t => t.GetComponent<InGameMenuController>() == null).Select(t => t.name)));
-			foreach (var text in UnityEngine.Object.FindObjectsOfType(typeof(tk2dTextMesh)).Cast<tk2dTextMesh>().Where(t => t.text != ""))
+			foreach (var text in UnityEngine.Object.FindObjectsOfType(typeof(tk2dTextMesh)).Cast<tk2dTextMesh>().Where(t => t.text != "" && OnScreen(t.transform)))
 				Engine.Print("text " + text.transform.parent?.name + "/" + text.name + ": " + text.text);
 			var player = UnityEngine.Object.FindObjectOfType<PlayerController>();
 			if (player != null && Camera.main != null)
 				Engine.Print("player at screen " + Camera.main.WorldToScreenPoint(player.transform.position) + ", points " + PlayerController.Points);
 			foreach (var o in UnityEngine.Object.FindObjectsOfType(typeof(DynamicObstacle)).Cast<DynamicObstacle>())
-			{
-				var at = Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(o.transform.position);
-				if (at.x >= 0 && at.y >= 0 && at.x <= Screen.width && at.y <= Screen.height)
-					Engine.Print("obstacle " + o.name + " at screen " + at + ", world " + o.transform.position);
-			}
+				if (OnScreen(o.transform))
+					Engine.Print("obstacle " + o.name + " at screen " + Camera.main.WorldToScreenPoint(o.transform.position) + ", world " + o.transform.position);
 			foreach (var box in GUILayout.boxes) Engine.Print("box: " + box.Replace("\n", " / "));
+		}
+
+		/// <summary>In the view of the camera it hangs under, or else of the main camera.</summary>
+		static bool OnScreen(Transform t)
+		{
+			var cam = Camera.main;
+			for (var p = t; p != null; p = p.parent) if (p.GetComponent<Camera>() != null) { cam = p.GetComponent<Camera>(); break; }
+			var at = cam == null ? Vector3.zero : cam.WorldToScreenPoint(t.position);
+			return at.x >= 0 && at.y >= 0 && at.x <= Screen.width && at.y <= Screen.height;
 		}
 
 		static void Inspect(GameObject go)
@@ -103,6 +109,8 @@ namespace Play
 				Engine.Print("  " + c.GetType().Name);
 				foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 					Engine.Print("    " + f.Name + " = " + Show(f.GetValue(c)));
+				foreach (var p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(p => p.CanWrite && p.PropertyType.IsValueType))
+					Engine.Print("    " + p.Name + " = " + Show(p.GetValue(c)));
 			}
 		}
 

@@ -45,10 +45,14 @@ public class Harness
 		foreach (var c in commands) Play.Program.Do(c);
 	}
 
-	/// <summary>Steps frames until the condition holds (at most limit frames).</summary>
+	/// <summary>Steps frames until the condition holds (at most limit frames), giving web replies time.</summary>
 	protected bool Until(Func<bool> condition, int limit = 900)
 	{
-		for (int i = 0; i < limit && !condition(); i++) Engine.Step();
+		for (int i = 0; i < limit && !condition(); i++)
+		{
+			Engine.Step();
+			Thread.Sleep(1);
+		}
 		return condition();
 	}
 
