@@ -109,12 +109,21 @@ namespace Play
 				Engine.Print("  " + c.GetType().Name);
 				foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 					Engine.Print("    " + f.Name + " = " + Show(f.GetValue(c)));
-				foreach (var p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(p => p.CanWrite && p.PropertyType.IsValueType))
+				foreach (var p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanWrite && p.PropertyType.IsValueType && p.DeclaringType.Assembly == typeof(Character).Assembly))
 					Engine.Print("    " + p.Name + " = " + Show(p.GetValue(c)));
 			}
 		}
 
-		static string Show(object v) => v is Array a ? "[" + string.Join(", ", a.Cast<object>().Select(Show)) + "]" : v is UnityEngine.Object o ? (o == null ? "null" : o.name) : Convert.ToString(v, CultureInfo.InvariantCulture) ?? "null";
+		static string Show(object v)
+		{
+			if (v is Array a) return "[" + string.Join(", ", a.Cast<object>().Select(Show)) + "]";
+			if (v is Mesh m) return m.name + ": " + m.vertexCount + " vertices, first " + (m.vertexCount > 0 ? m.vertices[0] + " uv " + m.uv[0] : "none");
+			if (v is Material mat) return "material " + mat.color;
+			if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
+			if (v != null && v.GetType().IsValueType && !v.GetType().IsPrimitive && v.GetType().Assembly == typeof(Character).Assembly)
+				return "{" + string.Join(", ", v.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Show(f.GetValue(v)))) + "}";
+			return Convert.ToString(v, CultureInfo.InvariantCulture) ?? "null";
+		}
 
 		static void Set(string path, string value)
 		{
@@ -122,9 +131,10 @@ namespace Play
 			var go = Named(parts[0]);
 			var c = go?.GetComponents<Component>().FirstOrDefault(x => x.GetType().Name == parts[1]);
 			var f = c?.GetType().GetField(parts[2], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-			if (f == null) { Engine.Print("nothing to set at " + path); return; }
-			f.SetValue(c, Parse(value, f.FieldType));
-			Engine.Print(path + " = " + Show(f.GetValue(c)));
+			var p = f != null ? null : c?.GetType().GetProperty(parts[2]);
+			if (f == null && p?.CanWrite != true) { Engine.Print("nothing to set at " + path); return; }
+			if (f != null) f.SetValue(c, Parse(value, f.FieldType)); else p.SetValue(c, Parse(value, p.PropertyType));
+			Engine.Print(path + " = " + Show(f != null ? f.GetValue(c) : p.GetValue(c)));
 		}
 
 		/// <summary>Numbers, words, enums, "x,y[,z]" vectors; structs as "field=value;…", arrays with '|' between items.</summary>
@@ -138,6 +148,11 @@ namespace Play
 				return a;
 			}
 			if (type.IsEnum) return Enum.Parse(type, value);
+			if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+			{
+				var go = GameObject.Find(value);
+				return type == typeof(GameObject) ? go : go?.GetComponent(type);
+			}
 			if (type == typeof(Vector2) || type == typeof(Vector3))
 			{
 				var n = value.Split(',').Select(F).ToArray();

@@ -33,6 +33,8 @@ namespace Play
 			Obj("Splash").AddComponent<SplashscreenController>();
 		}
 
+		static GameObject Find(GameObject parent, string name) => parent.transform.Find(name).gameObject;
+
 		static Camera MainCamera(float y)
 		{
 			var go = Obj("MainCamera").At(0, y, -10);
@@ -87,6 +89,11 @@ namespace Play
 				Button("Back", window.transform, null, "WindowSwitch").AddComponent<GUIButtonWindowSwitcher>().toActivate = main;
 			foreach (var b in ui.GetComponentsInChildren<GUIButtonWindowSwitcher>(true))
 				b.GetComponent<tk2dUIItem>().sendMessageTarget = b.gameObject;
+			Find(main, "Play").AddComponent<GUIButtonPulse>();
+			var background = Obj("Background", null, false);
+			background.AddComponent<SpriteRenderer>();
+			background.AddComponent<MenuBackgroundController>().cam = Camera.main;
+			background.SetActive(true);
 			var shells = Button("ShellsButton", main.transform, null, "ActivateAndExecute");
 			var activate = shells.AddComponent<BUTTONActivateAndExecute>();
 			activate.target = free; activate.message = "UpdateMoney"; activate.deactivate = main;
@@ -183,6 +190,9 @@ namespace Play
 			cam.gameObject.AddComponent<CameraController>();
 			cam.gameObject.AddComponent<Updatable>();
 			cam.gameObject.AddComponent<Restartable>();
+			var shotCamera = Obj("ScreenshotCamera");
+			shotCamera.AddComponent<Camera>().enabled = false;
+			shotCamera.AddComponent<GAMEScreenshotCamera>().enabled = false;
 
 			var earthPrefab = Engine.Prefab(() =>
 			{
@@ -291,6 +301,7 @@ namespace Play
 			var ghost = ObstaclePrefab<GhostObstacle>("Ghost", (o, g) =>
 			{
 				deadly(o);
+				o.AddComponent<GAMEScreenCapturerFromKiller>();
 				g.range = new Vector2(1, 3);
 				g.faces = new[] { 0, 1, 2 }; g.hairs = new[] { 0, 1 };
 				g.face = Sprite("Face", o.transform); g.hair = Sprite("Hair", o.transform);
@@ -302,7 +313,7 @@ namespace Play
 				Sprite("Mole", o.transform).gameObject.AddComponent<Mole>();
 				Obj("MoleWall", o.transform).AddComponent<tk2dTiledSprite>().gameObject.AddComponent<MoleWall>();
 			});
-			var worm = ObstaclePrefab<WormObstacle>("Worm", (o, w) => { Sprite("Face", o.transform); deadly(o); w.range = new Vector2(1, 3); w.faces = new[] { 0, 1, 2 }; });
+			var worm = ObstaclePrefab<WormObstacle>("Worm", (o, w) => { Sprite("Face", o.transform); deadly(o); o.AddComponent<GAMEScreenCapturerFromKiller>(); w.range = new Vector2(1, 3); w.faces = new[] { 0, 1, 2 }; });
 			var holeObstacle = ObstaclePrefab<HoleObstacle>("Hole", (o, h) => { h.holes = new[] { Blank(16, 16) }; h.range = new Vector2(1, 3); });
 			var coin = ObstaclePrefab<MoneyObstacle>("Coin", (o, m) =>
 			{

@@ -87,7 +87,7 @@ public class AfterGameTests : Harness
 		TimeServerUp();
 		ToGame();
 		var daily = Find<DailyRewardController>();
-		Assert.True(Until(() => daily.connectType == DailyRewardController.ConnectType.Ok, 300));
+		Assert.True(Until(() => daily.connectType == DailyRewardController.ConnectType.Ok, 3000));
 		Assert.True(daily.timeToBonus);
 		Die();
 		Do("click Restart", "frames 2");

@@ -196,19 +196,23 @@ namespace UnityEngine
 
 	public sealed class Mesh : Object
 	{
-		public Vector3[] vertices = new Vector3[0];
-		public Vector2[] uv = new Vector2[0];
-		public Vector2[] uv2 = new Vector2[0];
-		public Color[] colors = new Color[0];
-		public int vertexCount => vertices.Length;
+		[SerializeField] Vector3[] vertexData = new Vector3[0];
+		[SerializeField] Vector2[] uvData = new Vector2[0], uv2Data = new Vector2[0];
+		[SerializeField] Color[] colorData = new Color[0];
+		/// <summary>Each read gives a copy and each write takes one, as in the engine.</summary>
+		public Vector3[] vertices { get => Clone(vertexData); set => vertexData = Clone(value); }
+		public Vector2[] uv { get => Clone(uvData); set => uvData = Clone(value); }
+		public Vector2[] uv2 { get => Clone(uv2Data); set => uv2Data = Clone(value); }
+		public Color[] colors { get => Clone(colorData); set => colorData = Clone(value); }
+		public int vertexCount => vertexData.Length;
 		internal Vector3 Size()
 		{
-			if (vertices.Length == 0) return Vector3.one;
-			var b = new Bounds(vertices[0], Vector3.zero);
-			foreach (var v in vertices) b.Encapsulate(v);
+			if (vertexData.Length == 0) return Vector3.one;
+			var b = new Bounds(vertexData[0], Vector3.zero);
+			foreach (var v in vertexData) b.Encapsulate(v);
 			return b.size;
 		}
-		internal Mesh Copy() => new Mesh { name = name, vertices = Clone(vertices), uv = Clone(uv), uv2 = Clone(uv2), colors = Clone(colors) };
+		internal Mesh Copy() => new Mesh { name = name, vertices = vertexData, uv = uvData, uv2 = uv2Data, colors = colorData };
 		static T[] Clone<T>(T[] a) => (T[])a.Clone();
 	}
 
@@ -224,13 +228,14 @@ namespace UnityEngine
 		}
 		static Mesh Plane()
 		{
-			var m = new Mesh { name = "Plane", vertices = new Vector3[121], uv = new Vector2[121] };
+			var vertices = new Vector3[121];
+			var uv = new Vector2[121];
 			for (int i = 0; i < 121; i++)
 			{
-				m.vertices[i] = new Vector3(i % 11 - 5, 0, i / 11 - 5);
-				m.uv[i] = new Vector2(i % 11 / 10f, i / 11 / 10f);
+				vertices[i] = new Vector3(i % 11 - 5, 0, i / 11 - 5);
+				uv[i] = new Vector2(i % 11 / 10f, i / 11 / 10f);
 			}
-			return m;
+			return new Mesh { name = "Plane", vertices = vertices, uv = uv };
 		}
 	}
 
