@@ -66,6 +66,31 @@ public class GameTests : Harness
 	}
 
 	[Fact]
+	public void GeneratorPeriodShrinksToItsFloorAndPicksByWeight()
+	{
+		ToGame();
+		var generator = Find<ObstacleGenerator>();
+		generator.periodStart = 1;
+		generator.periodDiscount = 0.1f;
+		foreach (var c in generator.chances) { c.chance = c.obstacle is MoneyObstacle ? 100 : 0; c.delay = 0; c.count = 10; }
+		generator.Restart();
+		Do("press 360 200", "release");
+		var period = typeof(ObstacleGenerator).GetField("period", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		var seen = new System.Collections.Generic.List<(float time, float period)>();
+		for (int i = 0; i < 150; i++)
+		{
+			Engine.Step();
+			float now = (float)period.GetValue(generator);
+			if (seen.Count == 0 || seen[seen.Count - 1].period != now) seen.Add((Time.time, now));
+		}
+		Assert.Equal(new[] { 0.9f, 0.8f, 0.75f }, seen.Skip(1).Take(3).Select(s => (float)System.Math.Round(s.period, 2)));
+		Assert.Equal(1f, seen[2].time - seen[1].time, 1);
+		Assert.Equal(0.9f, seen[3].time - seen[2].time, 1);
+		var active = generator.chances.Where(c => c.pool.Any(o => o.gameObject.activeSelf)).ToList();
+		Assert.True(active.Single().obstacle is MoneyObstacle);
+	}
+
+	[Fact]
 	public void GhostsRiseOnceSeenAndObstaclesRecycleAboveTheBand()
 	{
 		ToGame();
@@ -137,6 +162,7 @@ public class GameTests : Harness
 		Assert.True(Until(() => inWater.inWater, 60));
 		Do("press 360 200", "release");
 		Dig(8);
+		Assert.True(Find<WaterController>().waterRoot.childCount < 10);
 		Player.transform.position += new Vector3(-3, 0, 0);
 		inWater.maxLifeWithoutWater = 0.5f;
 		inWater.Restart();
