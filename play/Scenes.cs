@@ -175,7 +175,7 @@ namespace Play
 			controller.sprites = Enumerable.Range(0, 5).Select(i => Button("Star" + i, rate, rate.gameObject, "SelectStar" + i, false).GetComponent<tk2dSprite>()).ToArray();
 			controller.starOn = 1;
 			controller.email = "support@example.com";
-			controller.subject = "Dig or Die feedback";
+			controller.subject = "Game feedback";
 			controller.useMail = true;
 			Button("CloseRate", rate, rate.gameObject, "CloseME", false);
 			return controller;

@@ -117,6 +117,13 @@ public class AfterGameTests : Harness
 		daily.TimeToBonus();
 		Assert.Equal(3, Balance("count_daily_Id"));
 		Assert.Equal(1240, Balance("daily_Id"));
+		var wheel = daily.wheelOfFortune.GetComponent<GUIWheelOfFortune>();
+		wheel.RestartGame();
+		Assert.NotNull(GameObject.Find("UINotification"));
+		Do("click Cancel", "frames 2");
+		Assert.DoesNotContain("notification 1", Printed);
+		Assert.Equal(0, PlayerPrefs.GetInt("userWantToReceive"));
+		Assert.NotNull(GameObject.Find("UIInGame"));
 	}
 
 	[Fact]

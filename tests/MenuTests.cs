@@ -131,7 +131,7 @@ public class MenuTests : Harness
 		Do("click RateButton", "click Star2");
 		var stars = Find<RateUsController>().sprites;
 		Assert.Equal(new[] { 1, 1, 1, 0, 0 }, stars.Select(s => s.spriteId));
-		Assert.Contains("open url: mailto:support%40example.com?subject=Dig%20or%20Die%20feedback", Printed);
+		Assert.Contains("open url: mailto:support%40example.com?subject=Game%20feedback", Printed);
 		Do("click Star4");
 		Assert.Contains("open url: https://play.google.com/store/apps/details?id=com.weltalix.digordie", Printed);
 		Find<RateUsController>().useMail = false;
