@@ -61,7 +61,6 @@ namespace UnityEngine
 			RunStarts();
 			Physics2D.Step(Time.deltaTime);
 			foreach (var b in Behaviours()) if (b.started && b.enabled && b.go.live) Call(b, "Update");
-			RunStarts();
 			Resume(false);
 			Visibility();
 			GUILayout.boxes.Clear();
@@ -382,8 +381,8 @@ namespace UnityEngine
 				foreach (var e in (IList)v) nl.Add(CloneValue(e, t.GetGenericArguments()[0], map));
 				return nl;
 			}
-			if (!t.IsValueType && !t.IsDefined(typeof(SerializableAttribute), false)) return null;
-			if (t.IsValueType && !t.IsDefined(typeof(SerializableAttribute), false)) return v;
+			if (typeof(Delegate).IsAssignableFrom(t) || !t.IsDefined(typeof(SerializableAttribute), false))
+				return t.IsValueType ? Activator.CreateInstance(t) : null;
 			var n = t.IsValueType ? Activator.CreateInstance(t) : Activator.CreateInstance(t, true);
 			foreach (var f in SerializedFields(t, false)) f.SetValue(n, CloneValue(f.GetValue(v), f.FieldType, map));
 			return n;
