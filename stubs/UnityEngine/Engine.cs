@@ -116,7 +116,7 @@ namespace UnityEngine
 		static void Deactivate(Component c)
 		{
 			if (c is Behaviour b && b.enabled && c.awoken) Call(c, "OnDisable");
-			if (c is MonoBehaviour m) StopCoroutines(m, null);
+			if (c is MonoBehaviour m) StopCoroutines(m);
 		}
 
 		internal static void EnableChanged(Behaviour b)
@@ -184,10 +184,10 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Coroutine only)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (var co in coroutines.ToArray())
-				if (co.owner == (object)owner && (only == null || co == only)) { co.done = true; coroutines.Remove(co); }
+				if (co.owner == (object)owner) { co.done = true; coroutines.Remove(co); }
 		}
 
 		static void Advance(Coroutine co)

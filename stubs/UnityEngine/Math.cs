@@ -170,11 +170,7 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		public Vector2 size => new Vector2(width, height);
 		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
-		public float xMin => x;
-		public float yMin => y;
-		public float xMax => x + width;
-		public float yMax => y + height;
-		public bool Overlaps(Rect o) => o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax;
+		public bool Overlaps(Rect o) => o.x + o.width > x && o.x < x + width && o.y + o.height > y && o.y < y + height;
 		public override string ToString() => "(x:" + Mathf.F(x) + ", y:" + Mathf.F(y) + ", width:" + Mathf.F(width) + ", height:" + Mathf.F(height) + ")";
 	}
 
@@ -184,7 +180,6 @@ namespace UnityEngine
 		Vector3 extentsValue;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extentsValue = size * 0.5f; }
 		public Vector3 size { get => extentsValue * 2; set => extentsValue = value * 0.5f; }
-		public Vector3 extents => extentsValue;
 		public Vector3 min => center - extentsValue;
 		public Vector3 max => center + extentsValue;
 		public void SetMinMax(Vector3 mn, Vector3 mx) { extentsValue = (mx - mn) * 0.5f; center = mn + extentsValue; }
@@ -221,7 +216,6 @@ namespace UnityEngine
 		public static float Sign(float v) => v >= 0 ? 1 : -1;
 		public static float Floor(float v) => (float)Math.Floor(v);
 		public static int FloorToInt(float v) => (int)Math.Floor(v);
-		public static int RoundToInt(float v) => (int)Math.Round(v, MidpointRounding.ToEven);
 		public static float Sqrt(float v) => (float)Math.Sqrt(v);
 		public static float Sin(float v) => (float)Math.Sin(v);
 		public static float Cos(float v) => (float)Math.Cos(v);

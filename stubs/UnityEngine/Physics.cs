@@ -5,25 +5,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float gravityScale = 1, drag, angularDrag, mass = 1, angularVelocity;
-		public bool isKinematic, simulated = true;
+		public float gravityScale = 1, drag;
 		[NonSerialized] Vector2 force;
 
-		public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
-		{
-			if (mode == ForceMode2D.Impulse) velocity += f / mass;
-			else force += f;
-		}
+		/// <summary>A force on a body of unit mass, applied at the next physics step.</summary>
+		public void AddForce(Vector2 f) => force += f;
 
 		internal void Integrate(float dt)
 		{
-			if (isKinematic || !simulated) { force = Vector2.zero; return; }
-			velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
+			velocity += (Physics2D.gravity * gravityScale + force) * dt;
 			velocity *= 1f / (1f + drag * dt);
 			force = Vector2.zero;
 			var before = transform.position;

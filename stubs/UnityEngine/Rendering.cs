@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public Color backgroundColor = new Color(49 / 255f, 77 / 255f, 121 / 255f, 5 / 255f);
 		public RenderTexture targetTexture;
@@ -52,7 +51,6 @@ namespace UnityEngine
 	public class Renderer : Behaviour
 	{
 		public Material material = new Material();
-		public int sortingOrder;
 		public virtual Bounds bounds
 		{
 			get
@@ -135,7 +133,6 @@ namespace UnityEngine
 		}
 		public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color[] GetPixels() => pixels.Select(p => (Color)p).ToArray();
 		public void SetPixels(Color[] colors) { for (int i = 0; i < pixels.Length; i++) pixels[i] = colors[i]; }
 		public void Apply() { }
 		/// <summary>Copies a rectangle of the active render texture (or the screen) to (destX, destY).</summary>
@@ -260,7 +257,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public static readonly System.Collections.Generic.List<string> played = new System.Collections.Generic.List<string>();
 		public void Play()

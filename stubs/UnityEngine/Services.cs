@@ -14,12 +14,10 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1;
 		internal static void Advance(float step)
 		{
-			unscaledDeltaTime = step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
 			frameCount++;
@@ -64,8 +62,6 @@ namespace UnityEngine
 				return path;
 			}
 		}
-		public static int loadedLevel => Engine.sceneIndex;
-		public static string loadedLevelName => Engine.sceneName;
 		public static readonly List<string> openedUrls = new List<string>();
 		public static void OpenURL(string url) { openedUrls.Add(url); Engine.Print("open url: " + url); }
 		/// <summary>Loads at the end of the frame.</summary>
@@ -137,7 +133,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v : defaultValue;
 		public static void SetInt(string key, int value) => Values[key] = value.ToString(CultureInfo.InvariantCulture);
 		public static void SetFloat(string key, float value) => Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
-		public static void SetString(string key, string value) => Values[key] = value;
 		public static bool HasKey(string key) => Values.ContainsKey(key);
 		public static void DeleteAll() => Values.Clear();
 		public static void Save() => System.IO.File.WriteAllLines(File, Values.Select(p => p.Key + "=" + p.Value));

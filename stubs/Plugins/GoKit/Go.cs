@@ -79,7 +79,6 @@ public abstract class AbstractGoTween
 	protected Action<AbstractGoTween> iterationEnd, complete;
 	public abstract float duration { get; }
 	public float totalDuration => iterations < 0 ? float.PositiveInfinity : duration * iterations;
-	public bool isComplete => elapsed >= totalDuration;
 
 	public void play()
 	{

@@ -32,7 +32,6 @@ namespace Soomla.Profile
 			loggedIn.Add(provider);
 			Engine.Print("profile: signed in to " + provider);
 		}
-		public static void Logout(Provider provider) => loggedIn.Remove(provider);
 		public static void Invite(Provider provider, string inviteMessage, string dialogTitle)
 		{
 			pendingInvite = provider;

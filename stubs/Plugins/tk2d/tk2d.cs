@@ -93,7 +93,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	bool paused;
 
 	public bool Playing => current != null && !paused;
-	public tk2dSpriteAnimationClip CurrentClip => current;
 	public void Play() => Play(current ?? DefaultClip ?? (Library != null && Library.clips.Length > 0 ? Library.clips[0] : null));
 	public void Play(tk2dSpriteAnimationClip clip)
 	{
