@@ -44,6 +44,14 @@ namespace Play
 			return cam;
 		}
 
+		static GameObject UICamera()
+		{
+			var ui = Obj("UICamera");
+			ui.tag = "UICamera";
+			ui.AddComponent<Camera>();
+			return ui;
+		}
+
 		/// <summary>The 25 characters of the store's goods; the last three are locked.</summary>
 		static CharacterStockController Stock()
 		{
@@ -71,9 +79,7 @@ namespace Play
 			MainCamera(0);
 			Stock();
 			Text("GUI", null, "EN");
-			var ui = Obj("UICamera");
-			ui.tag = "UICamera";
-			ui.AddComponent<Camera>();
+			var ui = UICamera();
 			var u = ui.transform;
 			var main = Obj("MainMenu", u);
 			var loading = Obj("Loading", u, false);
@@ -337,9 +343,7 @@ namespace Play
 
 		static void Windows()
 		{
-			var uiCam = Obj("UICamera");
-			uiCam.tag = "UICamera";
-			uiCam.AddComponent<Camera>();
+			var uiCam = UICamera();
 			var ui = Obj("UI", uiCam.transform);
 			ui.AddComponent<InGameMenuController>();
 			var u = ui.transform;

@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static int prefabDepth;
 		static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(Object obj, float time)> pendingDestroy = new List<(Object, float)>();
+		static readonly List<Object> pendingDestroy = new List<Object>();
 		static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static readonly HashSet<Renderer> visible = new HashSet<Renderer>();
@@ -169,12 +169,6 @@ namespace UnityEngine
 			return received;
 		}
 
-		/// <summary>Sends a message to every script of every active object.</summary>
-		public static void MessageAll(string name, object value)
-		{
-			foreach (var b in Behaviours()) Call(b, name, value, true);
-		}
-
 		// Coroutines
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -223,20 +217,16 @@ namespace UnityEngine
 		}
 
 		// Destroys
-		internal static void Destroy(Object obj, float t)
+		internal static void Destroy(Object obj)
 		{
-			if (ReferenceEquals(obj, null)) return;
-			pendingDestroy.Add((obj, Time.time + t));
+			if (!ReferenceEquals(obj, null)) pendingDestroy.Add(obj);
 		}
 
 		static void Destroys()
 		{
-			foreach (var (obj, time) in pendingDestroy.ToArray())
-			{
-				if (time > Time.time) continue;
-				pendingDestroy.Remove((obj, time));
-				DestroyNow(obj);
-			}
+			var due = pendingDestroy.ToArray();
+			pendingDestroy.Clear();
+			foreach (var obj in due) DestroyNow(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -278,11 +268,11 @@ namespace UnityEngine
 			if (index < 0) { Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not registered"); return; }
 			foreach (var go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.kept) DestroyNow(go);
-			pendingDestroy.RemoveAll(p => p.obj.destroyed);
+			pendingDestroy.RemoveAll(o => o.destroyed);
 			sceneName = name;
 			sceneIndex = index;
 			scenes[index].build();
-			MessageAll("OnLevelWasLoaded", index);
+			foreach (var b in Behaviours()) Call(b, "OnLevelWasLoaded", index, true);
 		}
 
 		// Visibility against the main camera
