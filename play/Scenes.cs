@@ -27,6 +27,7 @@ namespace Play
 			var music = Obj("Music", null, false);
 			music.AddComponent<GAMEMusicController>().music = Clip("music");
 			music.AddComponent<Staticable>();
+			music.AddComponent<Restartable>();
 			music.SetActive(true);
 			Obj("Analytics").AddComponent<FlurryAnalytics>().gameObject.AddComponent<Staticable>();
 			Obj("GooglePlay").AddComponent<GooglePlayManager>().gameObject.AddComponent<Staticable>();

@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class CameraController : MonoBehaviour
 {
-	public float offset;
 	private Vector3 start;
 	private PlayerController player;
 
@@ -24,7 +23,7 @@ public class CameraController : MonoBehaviour
 	{
 		if (player == null)
 			player = FindObjectOfType<PlayerController>();
-		float y = Mathf.Min(transform.position.y, player.transform.position.y + offset);
+		float y = Mathf.Min(transform.position.y, player.transform.position.y);
 		transform.position = new Vector3(transform.position.x, y, transform.position.z);
 	}
 }

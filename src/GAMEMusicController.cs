@@ -28,6 +28,19 @@ public class GAMEMusicController : MonoBehaviour
 		source.volume = 1 - PlayerPrefs.GetFloat("VolumeMusic");
 	}
 
+	/// <summary>
+	/// A restart or a new scene ends the pause that a death or the pause menu left.
+	/// </summary>
+	void Restart()
+	{
+		source.UnPause();
+	}
+
+	void OnLevelWasLoaded(int level)
+	{
+		source.UnPause();
+	}
+
 	public static void Pause()
 	{
 		instance.source.Pause();

@@ -14,9 +14,6 @@ public class GUISimpleBroadcastMessage : MonoBehaviour
 
 	void Click()
 	{
-		if (message != string.Empty)
-		{
-			transform.root.gameObject.BroadcastMessage(message, null, SendMessageOptions.DontRequireReceiver);
-		}
+		transform.root.gameObject.BroadcastMessage(message, null, SendMessageOptions.DontRequireReceiver);
 	}
 }

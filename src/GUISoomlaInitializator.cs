@@ -12,8 +12,8 @@ public class GUISoomlaInitializator : MonoBehaviour
     }
 
     /// <summary>
-    /// Static, so the profile is set up once per run even when this component appears again. The
-    /// invite handler is still added on every Start.
+    /// Static, so the profile and the store are set up once per run even when this component appears
+    /// again. The invite handler is still added on every Start.
     /// </summary>
     public static bool init = false;
 

@@ -52,11 +52,11 @@ public class OptionsController : MonoBehaviour {
 		for(int i = 0;i<5;i++)
 		{
 			// Both arrays need at least 5 entries. volM 0.6 lights 3 bands.
-			bandsMusic[i].SetActive(i<Mathf.Floor(volM*5));
+			bandsMusic[i].SetActive(i<Mathf.RoundToInt(volM*5));
 		}
 		for(int i = 0;i<5;i++)
 		{
-			bandsSFX[i].SetActive(i<Mathf.Floor(volS*5));
+			bandsSFX[i].SetActive(i<Mathf.RoundToInt(volS*5));
 		}
 	}
 	

@@ -12,7 +12,7 @@ public class RockObstacleFilter : ObstacleGeneratorFilter
     {
         if(obstacle.GetComponent<RockObstacle>())
         {
-            if(previous != null)
+            if(previous != null && previous != obstacle)
             {
                 // The gap is divided by seed and by 1.5. With seed 2 and minimalDistance 4, rocks
                 // closer than 12 units are removed.

@@ -63,7 +63,8 @@ public class UIInGameController : MonoBehaviour
 
 	private static void UpdatePegleg(AbstractGoTween t)
 	{
-		UIInGameController.showMoney++;
+		// A pulse never takes the display above the balance that UpdateMoney resynced to.
+		UIInGameController.showMoney = Mathf.Min(UIInGameController.showMoney + 1, SoomlaHelper.GetBalance("currency_shell"));
 	}
 
 	private void UpdateMoney()

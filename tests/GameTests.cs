@@ -139,6 +139,9 @@ public class GameTests : Harness
 		filter.apply(second);
 		Assert.False(second.gameObject.activeSelf);
 		Assert.True(first.gameObject.activeSelf);
+		first.Remove();
+		Spawn<RockObstacle>(Vector3.zero);
+		Assert.True(first.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -146,11 +149,14 @@ public class GameTests : Harness
 	{
 		ToGame();
 		Do("press 360 200", "release");
-		var coin = Spawn<MoneyObstacle>(Player.transform.position);
+		Spawn<MoneyObstacle>(Player.transform.position);
 		Do("frames 40");
 		Assert.Equal(1, Balance("currency_shell"));
-		Assert.NotEqual("0", Find<UIInGameController>().moneyText.text);
 		Assert.Contains("sound: coin", Printed);
+		Spawn<MoneyObstacle>(Player.transform.position);
+		Do("frames 40");
+		Assert.Equal(2, Balance("currency_shell"));
+		Assert.Equal("2", Find<UIInGameController>().moneyText.text);
 	}
 
 	[Fact]

@@ -123,6 +123,9 @@ public class MenuTests : Harness
 		Assert.Equal(1, PlayerPrefs.GetFloat("VolumeMusic"));
 		Assert.Equal(0.8f, Find<GAMESfxController>().volume, 3);
 		Assert.Equal(0, GameObject.Find("Music").GetComponent<AudioSource>().volume);
+		Do("click OptionsButton", "click AddMusic", "click Back", "click OptionsButton", "frames 1");
+		Assert.True(Active("MusicBand0"));
+		Assert.False(Active("MusicBand1"));
 	}
 
 	[Fact]

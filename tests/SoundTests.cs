@@ -28,6 +28,19 @@ public class SoundTests : Harness
 	}
 
 	[Fact]
+	public void TheMusicPausedByADeathPlaysAgainOnRestart()
+	{
+		ToGame();
+		Do("press 360 200", "release");
+		Player.transform.position = new Vector3(0, Camera.main.transform.position.y + 5.8f, 0);
+		Do("frames 40");
+		var music = GameObject.Find("Music").GetComponent<AudioSource>();
+		Assert.False(music.isPlaying);
+		Do("click Restart", "frames 3");
+		Assert.True(music.isPlaying);
+	}
+
+	[Fact]
 	public void EveryAnalyticsEventReachesBothServices()
 	{
 		AnalyticsManager.BuyCharacter("bear");

@@ -216,6 +216,7 @@ namespace UnityEngine
 		public static float Sign(float v) => v >= 0 ? 1 : -1;
 		public static float Floor(float v) => (float)Math.Floor(v);
 		public static int FloorToInt(float v) => (int)Math.Floor(v);
+		public static int RoundToInt(float v) => (int)Math.Round(v);
 		public static float Sqrt(float v) => (float)Math.Sqrt(v);
 		public static float Sin(float v) => (float)Math.Sin(v);
 		public static float Cos(float v) => (float)Math.Cos(v);

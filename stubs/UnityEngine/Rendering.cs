@@ -267,8 +267,9 @@ namespace UnityEngine
 		}
 		public void PlayOneShot(AudioClip c, float volumeScale = 1) => Report(c, volume * volumeScale);
 		public void Stop() => isPlaying = false;
-		public void Pause() { isPlaying = false; Engine.Print("sound: " + clip?.name + " paused"); }
-		public void UnPause() { isPlaying = clip != null; Engine.Print("sound: " + clip?.name + " resumed"); }
+		bool paused;
+		public void Pause() { paused |= isPlaying; isPlaying = false; Engine.Print("sound: " + clip?.name + " paused"); }
+		public void UnPause() { if (!paused) return; paused = false; isPlaying = true; Engine.Print("sound: " + clip?.name + " resumed"); }
 		void Report(AudioClip c, float v)
 		{
 			string line = "sound: " + (c == null ? "(none)" : c.name) + " volume " + v.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + (loop ? " loop" : "");
