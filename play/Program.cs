@@ -17,13 +17,13 @@ namespace Play
 			PlayerPrefs.Save();
 		}
 
-		/// <summary>A fresh player: scenes registered, Splash loaded and its first frame played.</summary>
+		/// <summary>A fresh player: scenes registered, Splash loaded, and its first frame and the menu's (with its Starts) played.</summary>
 		public static void Boot()
 		{
 			Engine.Reset();
 			Scenes.Register();
 			Engine.LoadScene("Splash");
-			Engine.Step();
+			Engine.Frames(2);
 		}
 
 		static GameObject Named(string name)
@@ -53,7 +53,12 @@ namespace Play
 						else if (item == null) Engine.Print("nothing to tap on " + words[1]);
 						Engine.Step();
 						break;
-					case "swipe": Named(words[1])?.GetComponent<tk2dUISnapScrollableArea>().Swipe(int.Parse(words[2])); Engine.Step(); break;
+					case "swipe":
+						var area = Named(words[1])?.GetComponent<tk2dUISnapScrollableArea>();
+						if (area != null) area.Swipe(int.Parse(words[2]));
+						else Engine.Print("nothing to swipe on " + words[1]);
+						Engine.Step();
+						break;
 					case "invite": Soomla.Profile.SoomlaProfile.AnswerInvite(words.Skip(1).ToArray()); Engine.Step(); break;
 					case "look": Look(); break;
 					case "inspect": Inspect(Named(words[1])); break;
@@ -120,7 +125,7 @@ namespace Play
 			if (v is Mesh m) return m.name + ": " + m.vertexCount + " vertices, first " + (m.vertexCount > 0 ? m.vertices[0] + " uv " + m.uv[0] : "none");
 			if (v is Material mat) return "material " + mat.color;
 			if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
-			if (v != null && v.GetType().IsValueType && !v.GetType().IsPrimitive && v.GetType().Assembly == typeof(Character).Assembly)
+			if (v != null && v.GetType().IsValueType && !v.GetType().IsPrimitive && !v.GetType().IsEnum && v.GetType().Assembly == typeof(Character).Assembly)
 				return "{" + string.Join(", ", v.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Show(f.GetValue(v)))) + "}";
 			return Convert.ToString(v, CultureInfo.InvariantCulture) ?? "null";
 		}

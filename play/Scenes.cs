@@ -184,7 +184,6 @@ namespace Play
 			controller.email = "support@example.com";
 			controller.subject = "Game feedback";
 			controller.useMail = true;
-			Button("CloseRate", rate, rate.gameObject, "CloseME", false);
 			return controller;
 		}
 
@@ -297,17 +296,16 @@ namespace Play
 
 		static void Obstacles()
 		{
-			var killer = Clip("kill");
-			Func<GameObject, GameObject> deadly = o =>
+			Func<GameObject, string, GameObject> deadly = (o, sound) =>
 			{
 				o.AddComponent<CircleCollider2D>().isTrigger = true;
-				o.AddComponent<GAMESfxPlayer>().clip = killer;
+				o.AddComponent<GAMESfxPlayer>().clip = Clip(sound);
 				return o;
 			};
 			var rock = ObstaclePrefab<RockObstacle>("Rock", (o, r) => { o.AddComponent<PolygonCollider2D>(); r.range = new Vector2(1, 2); });
 			var ghost = ObstaclePrefab<GhostObstacle>("Ghost", (o, g) =>
 			{
-				deadly(o);
+				deadly(o, "ghost");
 				o.AddComponent<GAMEScreenCapturerFromKiller>();
 				g.range = new Vector2(1, 3);
 				g.faces = new[] { 0, 1, 2 }; g.hairs = new[] { 0, 1 };
@@ -320,7 +318,7 @@ namespace Play
 				Sprite("Mole", o.transform).gameObject.AddComponent<Mole>();
 				Obj("MoleWall", o.transform).AddComponent<tk2dTiledSprite>().gameObject.AddComponent<MoleWall>();
 			});
-			var worm = ObstaclePrefab<WormObstacle>("Worm", (o, w) => { Sprite("Face", o.transform); deadly(o); o.AddComponent<GAMEScreenCapturerFromKiller>(); w.range = new Vector2(1, 3); w.faces = new[] { 0, 1, 2 }; });
+			var worm = ObstaclePrefab<WormObstacle>("Worm", (o, w) => { Sprite("Face", o.transform); deadly(o, "worm"); o.AddComponent<GAMEScreenCapturerFromKiller>(); w.range = new Vector2(1, 3); w.faces = new[] { 0, 1, 2 }; });
 			var holeObstacle = ObstaclePrefab<HoleObstacle>("Hole", (o, h) => { h.holes = new[] { Blank(16, 16) }; h.range = new Vector2(1, 3); });
 			var coin = ObstaclePrefab<MoneyObstacle>("Coin", (o, m) =>
 			{
@@ -374,6 +372,7 @@ namespace Play
 
 			var rateWindow = Obj("RateUs", uiCam.transform, false);
 			RateWindow(rateWindow.transform);
+			Button("CloseRate", rateWindow.transform, rateWindow, "CloseME", false);
 			Obj("RateUsLoader").AddComponent<GUIRateUsLoader>().Set("window", rateWindow);
 
 			var notification = NotificationWindow(note, prize);
@@ -443,7 +442,7 @@ namespace Play
 			controller.Set("prefabJackpot", Engine.Prefab(() => { var j = Obj("Jackpot"); j.AddComponent<MeshRenderer>(); return j; }));
 			controller.Set("prefabMoney", Engine.Prefab(() => { var m = Obj("Money"); Text("Text", m.transform, ""); return m; }));
 			controller.tWheel = spinner.transform;
-			controller.SpinRange = new Vector2(3, 5);
+			controller.SpinRange = new Vector2(55, 70);
 			controller.stopSpeed = 2000;
 			controller.prizes = new[] { GUIWheelOfFortune.PrizeType.Money50, GUIWheelOfFortune.PrizeType.Money75, GUIWheelOfFortune.PrizeType.Money100,
 				GUIWheelOfFortune.PrizeType.Jackpot, GUIWheelOfFortune.PrizeType.Money50, GUIWheelOfFortune.PrizeType.Money75 };

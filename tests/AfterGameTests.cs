@@ -43,13 +43,13 @@ public class AfterGameTests : Harness
 	[Fact]
 	public void ThePrizeMachineTakes100ShellsAndGivesAnOpenCharacterToPlay()
 	{
-		SoomlaHelper.UpdateMoney(130, false);
+		SoomlaHelper.UpdateMoney(230, false);
 		ToGame();
 		Die();
 		Do("click Restart", "frames 2");
 		Assert.NotNull(GameObject.Find("UIPrize"));
-		Do("click Turn");
-		Assert.Equal(30, Balance("currency_shell"));
+		Do("click Turn", "click RedBall");
+		Assert.Equal(130, Balance("currency_shell"));
 		Assert.Contains("sound: lever", Printed);
 		var lines = Find<PrizeController>()._lines;
 		Assert.True(Until(() => Find<PrizeController>().buttonPlay.GetComponent<tk2dUIItem>().enabled));
@@ -118,6 +118,15 @@ public class AfterGameTests : Harness
 		Assert.Equal(3, Balance("count_daily_Id"));
 		Assert.Equal(1240, Balance("daily_Id"));
 		var wheel = daily.wheelOfFortune.GetComponent<GUIWheelOfFortune>();
+		Do("click Spin");
+		float turned = 0;
+		for (int i = 0; i < 450; i++)
+		{
+			float z = wheel.tWheel.eulerAngles.z;
+			Do("frames 1");
+			turned += Mathf.Repeat(wheel.tWheel.eulerAngles.z - z, 360);
+		}
+		Assert.True(turned > 360);
 		wheel.RestartGame();
 		Assert.NotNull(GameObject.Find("UINotification"));
 		Do("click Cancel", "frames 2");

@@ -23,9 +23,14 @@ public class EffectsTests : Harness
 		var pulse = On<tk2dSprite>("Play").scale.x;
 		Assert.InRange(pulse, 1.8f, 2.1f);
 		Assert.NotEqual(1.8f, pulse);
-		Assert.False(On<CharAnimationController>("Anim").isAnimation);
-		Do("frames 70");
-		Assert.True(On<CharAnimationController>("Anim").isAnimation);
+		var anim = On<CharAnimationController>("Anim");
+		int clip = anim.currentAnimation;
+		for (int i = 0; i < 55; i++)
+		{
+			Do("frames 1");
+			Assert.Equal(clip, anim.currentAnimation);
+		}
+		Assert.True(anim.isAnimation);
 		var cube = GameObject.Find("Cube");
 		Assert.InRange(cube.transform.position.x, 0.1f, 9);
 		Assert.True(cube.GetComponent<Renderer>().material.color.r < 1);

@@ -213,7 +213,8 @@ public class GameTests : Harness
 		worm.transform.position = Player.transform.position;
 		Do("frames 40");
 		Assert.True(GameObject.Find("UIGameOver") != null);
-		Assert.Equal(2, Printed.Split("sound: kill").Length - 1);
+		Assert.Contains("sound: ghost volume", Printed);
+		Assert.Contains("sound: worm volume", Printed);
 	}
 
 	[Fact]

@@ -38,7 +38,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 		public Rigidbody2D attachedRigidbody
 		{
 			get
@@ -54,10 +53,10 @@ namespace UnityEngine
 		public virtual Bounds bounds => Corners(new Vector2(-0.5f, -0.5f), new Vector2(0.5f, 0.5f));
 		protected Bounds Corners(params Vector2[] points)
 		{
-			var b = new Bounds(transform.TransformPoint(points[0] + offset), Vector3.zero);
-			foreach (var p in points) b.Encapsulate(transform.TransformPoint(p + offset));
-			b.Encapsulate(transform.TransformPoint(new Vector2(points.Min(p => p.x), points.Max(p => p.y)) + offset));
-			b.Encapsulate(transform.TransformPoint(new Vector2(points.Max(p => p.x), points.Min(p => p.y)) + offset));
+			var b = new Bounds(transform.TransformPoint(points[0]), Vector3.zero);
+			foreach (var p in points) b.Encapsulate(transform.TransformPoint(p));
+			b.Encapsulate(transform.TransformPoint(new Vector2(points.Min(p => p.x), points.Max(p => p.y))));
+			b.Encapsulate(transform.TransformPoint(new Vector2(points.Max(p => p.x), points.Min(p => p.y))));
 			var c = b.center; c.z = 0; b.center = c;
 			return b;
 		}
@@ -78,7 +77,7 @@ namespace UnityEngine
 			{
 				var s = transform.lossyScale;
 				float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
-				var c = transform.TransformPoint(offset); c.z = 0;
+				var c = transform.position; c.z = 0;
 				return new Bounds(c, new Vector3(r * 2, r * 2, 0));
 			}
 		}
@@ -140,7 +139,7 @@ namespace UnityEngine
 				var (a, b) = pair.Key;
 				if (!a.enabled || !b.enabled) continue;
 				bool known = before.ContainsKey(pair.Key);
-				if (pair.Value) Both(a, b, known ? "OnTriggerStay2D" : "OnTriggerEnter2D", x => x);
+				if (pair.Value) Both(a, b, known ? "OnTriggerStay2D" : "OnTriggerEnter2D");
 				else if (!known)
 				{
 					Vector2 va = a.attachedRigidbody?.velocity ?? Vector2.zero, vb = b.attachedRigidbody?.velocity ?? Vector2.zero;
@@ -149,13 +148,13 @@ namespace UnityEngine
 				}
 			}
 			foreach (var pair in before)
-				if (pair.Value && !now.ContainsKey(pair.Key)) Both(pair.Key.Item1, pair.Key.Item2, "OnTriggerExit2D", x => x);
+				if (pair.Value && !now.ContainsKey(pair.Key)) Both(pair.Key.Item1, pair.Key.Item2, "OnTriggerExit2D");
 		}
 
-		static void Both(Collider2D a, Collider2D b, string message, Func<Collider2D, object> arg)
+		static void Both(Collider2D a, Collider2D b, string message)
 		{
-			Send(a, message, arg(b));
-			Send(b, message, arg(a));
+			Send(a, message, b);
+			Send(b, message, a);
 		}
 
 		static void Send(Collider2D to, string message, object value)

@@ -170,7 +170,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		void Authenticate(Action<bool> callback);
-		bool authenticated { get; }
 	}
 }
 
@@ -181,8 +180,7 @@ namespace UnityEngine
 	{
 		class LocalUser : SocialPlatforms.ILocalUser
 		{
-			public bool authenticated { get; private set; }
-			public void Authenticate(Action<bool> callback) { authenticated = true; Engine.Print("social: signed in"); callback(true); }
+			public void Authenticate(Action<bool> callback) { Engine.Print("social: signed in"); callback(true); }
 		}
 		public static SocialPlatforms.ILocalUser localUser { get; } = new LocalUser();
 		public static readonly Dictionary<string, long> best = new Dictionary<string, long>();

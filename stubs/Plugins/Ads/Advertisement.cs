@@ -1,4 +1,4 @@
-// Stand-in for the ads service (UnityEngine.Advertisements): an ad is ready unless a test says not, and plays to its end.
+// Stand-in for the ads service (UnityEngine.Advertisements): an ad is ready unless GAME_ADS=none (no ad, as offline) or a test says not, and plays to its end.
 using System;
 using UnityEngine;
 
@@ -13,7 +13,7 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static bool ready = true;
+		public static bool ready = Environment.GetEnvironmentVariable("GAME_ADS") != "none";
 		public static bool IsReady() => ready;
 		public static void Show(string zoneId, ShowOptions options)
 		{

@@ -78,8 +78,7 @@ namespace Soomla.Store
 	public class VirtualCategory
 	{
 		public string Name;
-		public List<string> GoodItemIds;
-		public VirtualCategory(string name, List<string> goodItemIds) { Name = name; GoodItemIds = goodItemIds; }
+		public VirtualCategory(string name, List<string> goodItemIds) { Name = name; }
 	}
 
 	public static class StoreInfo

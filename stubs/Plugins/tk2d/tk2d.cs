@@ -5,14 +5,8 @@ using UnityEngine;
 
 public class tk2dSpriteDefinition
 {
-	public string name;
 	/// <summary>A unit square: the art is blank.</summary>
 	public Bounds GetBounds() => new Bounds(Vector3.zero, new Vector3(1, 1, 0));
-}
-
-public class tk2dSpriteCollectionData : MonoBehaviour
-{
-	public string[] spriteNames = new string[0];
 }
 
 public class tk2dBaseSprite : MonoBehaviour
@@ -20,25 +14,19 @@ public class tk2dBaseSprite : MonoBehaviour
 	[SerializeField] Vector3 _scale = Vector3.one;
 	[SerializeField] Color _color = Color.white;
 	[SerializeField] int _spriteId;
-	[SerializeField] string _spriteName = "";
 	[SerializeField] int _sortingOrder;
-	public tk2dSpriteCollectionData Collection;
 
 	public Vector3 scale { get => _scale; set => _scale = value; }
 	public Color color { get => _color; set => _color = value; }
 	public int spriteId { get => _spriteId; set => SetSprite(value); }
 	public int SortingOrder { get => _sortingOrder; set => _sortingOrder = value; }
-	public tk2dSpriteDefinition CurrentSprite => new tk2dSpriteDefinition { name = _spriteName };
+	public tk2dSpriteDefinition CurrentSprite => new tk2dSpriteDefinition();
 
-	public void SetSprite(int newSpriteId)
-	{
-		_spriteId = newSpriteId;
-		_spriteName = Collection != null && newSpriteId >= 0 && newSpriteId < Collection.spriteNames.Length ? Collection.spriteNames[newSpriteId] : "sprite " + newSpriteId;
-	}
+	public void SetSprite(int newSpriteId) => _spriteId = newSpriteId;
+	/// <summary>Blank art has no named sprites.</summary>
 	public bool SetSprite(string spriteName)
 	{
-		_spriteName = spriteName;
-		_spriteId = Collection == null ? -1 : Array.IndexOf(Collection.spriteNames, spriteName);
+		_spriteId = -1;
 		return true;
 	}
 	/// <summary>The sprite's unit square times its scale.</summary>
@@ -87,13 +75,13 @@ public class tk2dSpriteAnimation
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public tk2dSpriteAnimation Library = new tk2dSpriteAnimation();
-	public tk2dSpriteAnimationClip DefaultClip;
 	tk2dSpriteAnimationClip current;
 	float time;
 	bool paused;
 
-	public bool Playing => current != null && !paused;
-	public void Play() => Play(current ?? DefaultClip ?? (Library != null && Library.clips.Length > 0 ? Library.clips[0] : null));
+	/// <summary>True while a clip is current, paused or not.</summary>
+	public bool Playing => current != null;
+	public void Play() => Play(current ?? (Library != null && Library.clips.Length > 0 ? Library.clips[0] : null));
 	public void Play(tk2dSpriteAnimationClip clip)
 	{
 		current = clip;
@@ -106,7 +94,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
 	void Update()
 	{
-		if (!Playing) return;
+		if (!Playing || paused) return;
 		time += Time.deltaTime;
 		if (time >= current.length) current = null;
 	}
@@ -119,10 +107,11 @@ public class tk2dUIItem : MonoBehaviour
 	public string SendMessageOnClickMethodName = "";
 	public event Action OnClick;
 
-	/// <summary>A tap from the start; a disabled item or an inactive object ignores it.</summary>
+	/// <summary>A tap from the start; a disabled item, an inactive object or a disabled collider ignores it.</summary>
 	public bool Tap()
 	{
-		if (!enabled || !gameObject.activeInHierarchy) return false;
+		var box = GetComponent<Collider>();
+		if (!enabled || !gameObject.activeInHierarchy || box != null && !box.enabled) return false;
 		OnClick?.Invoke();
 		if (sendMessageTarget != null && SendMessageOnClickMethodName != "")
 			sendMessageTarget.SendMessage(SendMessageOnClickMethodName, SendMessageOptions.DontRequireReceiver);
