@@ -74,8 +74,7 @@ public class AfterGameTests : Harness
 		Die();
 		Do("click Restart", "frames 2");
 		Soomla.Store.StoreInventory.TakeItem("currency_shell", 1);
-		Find<PrizeController>().CheckMoney();
-		Do("frames 2");
+		Do("click Turn", "frames 2");
 		Assert.Contains("sound: error", Printed);
 		Assert.DoesNotContain("sound: lever", Printed);
 		Assert.Equal(99, Balance("currency_shell"));
@@ -107,7 +106,6 @@ public class AfterGameTests : Harness
 	public void LaterClaimsAreDueInFourHoursAndWithoutATimeServerNoBonusIsDue()
 	{
 		SoomlaHelper.SetBalance(2, "count_daily_Id");
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:1");
 		ToGame();
 		var daily = Find<DailyRewardController>();
 		Do("frames 60");

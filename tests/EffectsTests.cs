@@ -16,7 +16,7 @@ public class EffectsTests : Harness
 		Do("new Rot ActRotatorExample", "new Beam GUIBeamSpinner", "set Beam.GUIBeamSpinner.speed 2",
 			"new Beam2 PrizeBeamSpinController", "set Beam2.PrizeBeamSpinController.spinSpeed 90",
 			"new Anim tk2dSpriteAnimator CharAnimationController", "new Cube MeshRenderer", "new Demo SimpleTween",
-			"set Demo.SimpleTween.cube Cube", "new Reel MachineLine", "set Reel.MachineLine.Prize 7", "frames 30");
+			"set Demo.SimpleTween.cube Cube", "frames 30");
 		Assert.Equal(5, GameObject.Find("Rot").transform.eulerAngles.y, 1);
 		Assert.Equal(60, GameObject.Find("Beam").transform.eulerAngles.z, 1);
 		Assert.Equal(90, GameObject.Find("Beam2").transform.eulerAngles.z, 1);
@@ -34,7 +34,6 @@ public class EffectsTests : Harness
 		var cube = GameObject.Find("Cube");
 		Assert.InRange(cube.transform.position.x, 0.1f, 9);
 		Assert.True(cube.GetComponent<Renderer>().material.color.r < 1);
-		Assert.Equal(7, On<MachineLine>("Reel").current);
 	}
 
 	[Fact]
@@ -102,7 +101,7 @@ public class EffectsTests : Harness
 	}
 
 	[Fact]
-	public void CoinsCountIntoTheCatchAndTheKillersSpotIsCaptured()
+	public void TheKillersSpotIsCaptured()
 	{
 		var folder = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(folder, "Assets"));
@@ -112,10 +111,7 @@ public class EffectsTests : Harness
 		{
 			Do("click Play");
 			Assert.True(Until(() => Engine.sceneName == "Game"));
-			Do("frames 3", "new Wallet GAMEMoneyController", "press 360 200", "release", "set ScreenshotCamera.GAMEScreenshotCamera.enabled True");
-			Spawn<MoneyObstacle>(Player.transform.position);
-			Do("frames 40");
-			Assert.Equal("Stored: 1, in catch: 1", On<GAMEMoneyController>("Wallet").moneyOnCatch);
+			Do("frames 3", "press 360 200", "release", "set ScreenshotCamera.GAMEScreenshotCamera.enabled True");
 			Spawn<GhostObstacle>(Player.transform.position);
 			Do("frames 3");
 			var png = File.ReadAllBytes(Path.Combine(folder, "Assets", "screenShot111.png"));

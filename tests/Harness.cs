@@ -19,7 +19,7 @@ public class Harness
 	{
 		var data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA", data);
-		Environment.SetEnvironmentVariable("http_proxy", null);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:1");
 		Engine.Out = output;
 		Soomla.Store.AppStore.answerPaid = false;
 		UnityEngine.Advertisements.Advertisement.ready = true;

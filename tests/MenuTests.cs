@@ -136,7 +136,7 @@ public class MenuTests : Harness
 		Assert.Equal(new[] { 1, 1, 1, 0, 0 }, stars.Select(s => s.spriteId));
 		Assert.Contains("open url: mailto:support%40example.com?subject=Game%20feedback", Printed);
 		Do("click Star4");
-		Assert.Contains("open url: https://play.google.com/store/apps/details?id=com.weltalix.digordie", Printed);
+		Assert.Contains("open url: " + Soomla.Store.WaterfallAssets.GOOGLE_PLAY_GAME_PATH, Printed);
 		Find<RateUsController>().useMail = false;
 		int opened = Application.openedUrls.Count;
 		Do("click Star0");
