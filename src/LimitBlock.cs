@@ -20,9 +20,8 @@ public class LimitBlock : MonoBehaviour
 	{
 		get
 		{
-			// This uses the fixed 1.25, not Multiplier. With screen width 10, limit is 20, Up is
-			// y+25 and Down is y-20.
-			return this.transform.position.y + this.limit * 1.25f;
+			// With screen width 10 and multiplier 1.25, limit is 20, Up is y+25 and Down is y-20.
+			return this.transform.position.y + this.limit * this.multiplier;
 		}
 	}
 

@@ -54,7 +54,7 @@ public class ScreenUtil
         y = point.y;
         screen.x = point.x;
         screen.y = point.y;
-        point = camera.ScreenToWorldPoint(new Vector3(screen.x, screen.y, 0));
+        point = camera.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width, UnityEngine.Screen.height, 0));
         screen.width = Mathf.Abs(point.x);
         screen.height = Mathf.Abs(point.y);
         width = screen.width;

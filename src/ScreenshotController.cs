@@ -153,6 +153,7 @@ public class ScreenshotController : MonoBehaviour
 		{
         	write(screenshot);
 		}
+		Destroy(screenshot);
     }
 
     void write(Texture2D texture)

@@ -9,7 +9,7 @@ public class UnityAd
     /// </summary>
     public bool ShowRewardedVideoIfAvailable()
     {
-        if (Advertisement.IsReady())
+        if (Advertisement.IsReady("rewardedVideoZone"))
         {
             ShowOptions options = new ShowOptions()
             {

@@ -18,7 +18,7 @@ public class WormObstacle : DynamicObstacle
         base.Reset();
         me = transform;
         face = transform.GetChild(0).GetComponent<tk2dSprite>();
-        var rand = Random.Range(0, faces.Length - 1);
+        var rand = Random.Range(0, faces.Length);
         face.SetSprite(faces[rand]);
 
         // side is -1 or +1 (Mathf.Sign of 0 gives 1); the worm starts on the edge opposite its

@@ -14,7 +14,7 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static bool ready = Environment.GetEnvironmentVariable("GAME_ADS") != "none";
-		public static bool IsReady() => ready;
+		public static bool IsReady(string placementId) => ready;
 		public static void Show(string zoneId, ShowOptions options)
 		{
 			Engine.Print("ad: " + zoneId + " shown to its end");
