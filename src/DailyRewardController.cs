@@ -38,7 +38,7 @@ public class DailyRewardController : MonoBehaviour
 
 	void  Update() 
 	{
-		// A reply starting with '<' resets the state to NotConnected, so the fetch is retried on
+		// A reply that can't be read resets the state to NotConnected, so the fetch is retried on
 		// the next frame.
 		if(connectType == ConnectType.NotConnected && dailyReward == DailyRewardType.Internet)
 		{
@@ -96,15 +96,13 @@ public class DailyRewardController : MonoBehaviour
 		if(www.isDone)
 		{
 	        string s = www.text;
-	        string test1 = s[0]+string.Empty;
-	        string test2 = "<";
-			
-	        if(string.Compare(test1, test2) != 0)
+	        // Only a reply laid out as MM/DD/YY-HH:MM is read; any other reply (empty, or a page
+	        // starting with '<') counts as no connection.
+	        if(System.Text.RegularExpressions.Regex.IsMatch(s, @"^[0-9]{2}/[0-9]{2}/[0-9]{2}-[0-9]{2}:[0-9]{2}"))
 	        {
 	            Vector3 vDate;
 
-	            // Fields are read at fixed character positions. Any other reply layout makes
-	            // int.Parse throw or read the wrong digits.
+	            // Fields are read at fixed character positions.
 	            vDate.x = int.Parse(s[0] + string.Empty + s[1]);
 	            vDate.y = int.Parse(s[3] + string.Empty + s[4]);
 	            vDate.z = int.Parse(s[6] + string.Empty + s[7]);

@@ -19,11 +19,13 @@ public class GAMEScreenshotCamera : MonoBehaviour
 		t.Render();
 
 		Texture2D screenShot = new Texture2D(512, 512, TextureFormat.RGB24, false);
-		// Reads from the active render target at the camera's pixel rect into a 512x512 texture.
-		screenShot.ReadPixels(t.pixelRect, 0, 0);
+		// Reads the 512x512 area around the centre of the camera's pixel rect, where the killer is.
+		Vector3 corner = correctPoz(new Vector3(t.pixelRect.center.x - 256, t.pixelRect.center.y - 256, 0));
+		screenShot.ReadPixels(new Rect(corner.x, corner.y, 512, 512), 0, 0);
 		screenShot.Apply();
 
 		byte[] bytes = screenShot.EncodeToPNG();
+		Destroy(screenShot);
         string filename = "Assets/" + "screenShot111" + ".png";
         File.WriteAllBytes(filename, bytes);
     }

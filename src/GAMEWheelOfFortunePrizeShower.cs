@@ -53,12 +53,16 @@ public class GAMEWheelOfFortunePrizeShower : MonoBehaviour
     {
         bool isOk = false;
         int id = 0;
-        // Keeps drawing until it lands on an Open character. This never ends if no character is
-        // Open.
-        while (!isOk)
+        // Keeps drawing until it lands on an Open character; with none Open, nothing is won.
+        while (!isOk && System.Array.Exists(CSC.chars, c => c.lockType == Character.LockType.Open))
         {
             id = Random.Range(0, CSC.chars.Length);
             isOk = CSC.chars[id].lockType == Character.LockType.Open;
+        }
+        if (!isOk)
+        {
+            GUIWheelOfFortune.isUsed = true;
+            yield break;
         }
         shell.localScale = Vector3.zero;
         shell.gameObject.SetActive(true);

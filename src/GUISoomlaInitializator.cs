@@ -13,7 +13,7 @@ public class GUISoomlaInitializator : MonoBehaviour
 
     /// <summary>
     /// Static, so the profile and the store are set up once per run even when this component appears
-    /// again. The invite handler is still added on every Start.
+    /// again. The invite handler is added on every Start and removed when this component goes.
     /// </summary>
     public static bool init = false;
 
@@ -29,12 +29,17 @@ public class GUISoomlaInitializator : MonoBehaviour
         }
     }
 
+    void OnDestroy ()
+    {
+        ProfileEvents.OnInviteFinished -= onInviteFinished;
+    }
+
     public void onInviteFinished (Provider provider, string requestId, List<string> invitedIds, string userPayload)
     {
         Debug.LogError ("Soomla SocialActionComplete");
-        // Rewards only when the invited list's Capacity is above 4. The "user_has_invited" flag
+        // Rewards only when more than 4 friends were invited. The "user_has_invited" flag
         // makes the 100-coin reward one-time.
-        if (invitedIds.Capacity > 4)
+        if (invitedIds.Count > 4)
         {
             if (StoreInventory.GetItemBalance ("user_has_invited") == 0)
             {

@@ -210,11 +210,11 @@ colors[v].a)
         var newValues = check;
         newValues.vertex = Mathf.Clamp(newValues.vertex, 0, verticles.Length - 1);
         newValues.vertexCount = mesh.vertexCount;
-        newValues.dimension = colors[check.vertex].r;
-        newValues.timeShift = colors[check.vertex].g;
-        newValues.period = colors[check.vertex].b;
-        newValues.amplitude = colors[check.vertex].a;
-        Color startColor = colors[check.vertex];
+        newValues.dimension = colors[newValues.vertex].r;
+        newValues.timeShift = colors[newValues.vertex].g;
+        newValues.period = colors[newValues.vertex].b;
+        newValues.amplitude = colors[newValues.vertex].a;
+        Color startColor = colors[newValues.vertex];
         // Normalized only for display; the stored channels are unchanged.
         Vector4 vertexColor = new Vector4(startColor.r, startColor.g, startColor.b, startColor.a).normalized;
         startColor = new Color(vertexColor.x, vertexColor.y, vertexColor.z, vertexColor.w);
@@ -231,6 +231,7 @@ colors[v].a)
     private void WriteVertex()
     { 
         colors = mesh.colors;
+        check.vertex = Mathf.Clamp(check.vertex, 0, colors.Length - 1);
         colors[check.vertex].r = check.dimension;
         colors[check.vertex].g = check.timeShift;
         colors[check.vertex].b = check.period;

@@ -136,12 +136,15 @@ public class PrizeController : MonoBehaviour
 		boxAnim.Play();
 		prizeBoxMask.enabled = false;
 		bool isGood = false;
-		// Keeps drawing until it lands on an Open character. This never ends if no character is
-		// Open.
-		while (!isGood)
+		// Keeps drawing until it lands on an Open character; with none Open, nothing is won.
+		while (!isGood && Array.Exists(CSC.chars, c => c.lockType == Character.LockType.Open))
 		{
 			ownedChar = UnityEngine.Random.Range(0, CSC.chars.Length);
 			isGood = CSC.chars[ownedChar].lockType == Character.LockType.Open;
+		}
+		if (!isGood)
+		{
+			return;
 		}
 		prizeTransform.gameObject.SetActive(true);
 		CSC.WinChar(ownedChar);
@@ -157,12 +160,11 @@ public class PrizeController : MonoBehaviour
 
 
 		//Global bounds
-		var b = new Bounds();
+		var b = new Bounds(icon.position, Vector3.zero);
 		var sprites = icon.GetComponentsInChildren<tk2dSprite>();
 
 		// Each sprite's bounds are moved to its world position before merging, so the screenshot
-		// is centred on the whole character. The bounds start at the origin, so the origin is
-		// always inside the merged box.
+		// is centred on the whole character. The bounds start at the icon that holds it.
 		foreach (var c in sprites)
 		{
 			var r = c.GetBounds();

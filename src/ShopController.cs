@@ -78,8 +78,8 @@ public class ShopController : MonoBehaviour
 
 	public void UpdChar(bool next)
 	{
-		// The direction flag is ignored; this only re-reads the current character.
-		currentChar = Mathf.Clamp(currentChar, 0, CSC.chars.Length - 1);
+		// Steps one character forward or back, staying within chars.
+		currentChar = Mathf.Clamp(currentChar + (next ? 1 : -1), 0, CSC.chars.Length - 1);
 		playerCount = Soomla.Store.StoreInventory.GetItemBalance(CSC.chars[currentChar].id);
 		InternUpdChar(currentChar);
 	}

@@ -20,12 +20,16 @@ public class UIInGameController : MonoBehaviour
 
 	private string regularText;
 
+	private Vector3 moneyIconScale;
+
 	private void Start()
 	{
 		// Seeds the displayed coin count before any coin tweens add to it.
 		UIInGameController.showMoney = SoomlaHelper.UpdateMoney(0, false);
 		// The label's scene text becomes a fixed prefix; the score is appended every frame.
 		this.regularText = this.scoreText.text;
+		// The icon's rest scale, which every pulse returns to, even one that starts mid-pulse.
+		this.moneyIconScale = this.moneyIcon.scale;
 		this.best = (ObscuredInt)StoreInventory.GetItemBalance("bestScore_Id");
 		Messenger.AddListener("Soomla:UpdateMoney", new Callback(this.UpdateMoney));
 	}
@@ -51,8 +55,9 @@ public class UIInGameController : MonoBehaviour
 	public static void AddMoney()
 	{
 		// Needs a UIInGameController in the scene; with none, this line throws.
-		tk2dSprite moneyIcon = UnityEngine.Object.FindObjectOfType<UIInGameController>().moneyIcon;
-		Vector3 scale = moneyIcon.scale;
+		UIInGameController controller = UnityEngine.Object.FindObjectOfType<UIInGameController>();
+		tk2dSprite moneyIcon = controller.moneyIcon;
+		Vector3 scale = controller.moneyIconScale;
 		GoTweenChain goTweenChain = new GoTweenChain();
 		// The icon grows by 0.2 on X and Y over 0.25 s, then shrinks back to its saved scale over
 		// 0.25 s. The display rises by one only when the shrink ends.

@@ -60,6 +60,10 @@ public class AfterGameTests : Harness
 		Assert.Equal(1, Balance(stock.chars[won].id));
 		Assert.Equal(won, Balance("current_char_Id"));
 		Assert.Equal(1, PlayerPrefs.GetInt("numberOfChars"));
+		var prize = Find<PrizeController>();
+		var canvas = (GameObject)typeof(PrizeController).GetField("screenshotCanvas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(prize);
+		// The shared picture's canvas sits 16 px inside the 512 px crop centred on the character.
+		Assert.Equal(prize.icon.position.y - 2.4f, canvas.transform.position.y, 2);
 		Do("click SharePrize");
 		Assert.Contains("share: I won ", Printed);
 		Do("click PlayPrize", "frames 5");
@@ -78,6 +82,25 @@ public class AfterGameTests : Harness
 		Assert.Contains("sound: error", Printed);
 		Assert.DoesNotContain("sound: lever", Printed);
 		Assert.Equal(99, Balance("currency_shell"));
+	}
+
+	[Fact]
+	public void WithNoOpenCharacterTheChestAndTheWheelGiveNone()
+	{
+		SoomlaHelper.UpdateMoney(100, false);
+		ToGame();
+		var stock = Find<CharacterStockController>();
+		for (int i = 0; i < stock.chars.Length; i++)
+			stock.chars[i].lockType = Character.LockType.Locked;
+		Die();
+		Do("click Restart", "frames 2", "click Turn");
+		Assert.True(Until(() => Find<PrizeController>().buttonPlay.GetComponent<tk2dUIItem>().enabled));
+		Assert.Equal(0, PlayerPrefs.GetInt("numberOfChars"));
+		var wheel = Find<DailyRewardController>().wheelOfFortune;
+		wheel.SetActive(true);
+		wheel.GetComponent<GAMEWheelOfFortunePrizeShower>().ShowPrizeChar();
+		Assert.True(GUIWheelOfFortune.isUsed);
+		Assert.Equal(0, PlayerPrefs.GetInt("numberOfChars"));
 	}
 
 	[Fact]
@@ -103,7 +126,7 @@ public class AfterGameTests : Harness
 	}
 
 	[Fact]
-	public void LaterClaimsAreDueInFourHoursAndWithoutATimeServerNoBonusIsDue()
+	public void LaterClaimsAreDueInFourHoursAndNoBonusIsDueUntilTheTimeServerAnswers()
 	{
 		SoomlaHelper.SetBalance(2, "count_daily_Id");
 		ToGame();
@@ -111,6 +134,9 @@ public class AfterGameTests : Harness
 		Do("frames 60");
 		Assert.False(daily.timeToBonus);
 		Assert.NotEqual(DailyRewardController.ConnectType.Ok, daily.connectType);
+		Assert.DoesNotContain("exception", Printed);
+		TimeServerUp();
+		Assert.True(Until(() => daily.connectType == DailyRewardController.ConnectType.Ok, 3000));
 		daily.currentTime = 1000;
 		daily.TimeToBonus();
 		Assert.Equal(3, Balance("count_daily_Id"));

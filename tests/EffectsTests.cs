@@ -80,6 +80,14 @@ public class EffectsTests : Harness
 		Assert.Equal(3, wave.poles.Length);
 		Assert.False(wave.isWriteVertex || wave.isNotRenew || wave.isResetPoints);
 		Assert.Equal(3, wave.check.period);
+		wave.check.vertex = 999;
+		Do("frames 1");
+		wave.isNotRenew = true;
+		wave.check.vertex = 500;
+		wave.isWriteVertex = true;
+		Do("frames 1");
+		Assert.Equal(mesh.vertexCount - 1, wave.check.vertex);
+		Assert.DoesNotContain("exception", Printed);
 	}
 
 	[Fact]
@@ -117,6 +125,7 @@ public class EffectsTests : Harness
 			var png = File.ReadAllBytes(Path.Combine(folder, "Assets", "screenShot111.png"));
 			Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4));
 			Assert.Equal(512, png[19] | png[18] << 8);
+			Assert.DoesNotContain("out of bounds", Printed);
 		}
 		finally { Directory.SetCurrentDirectory(cwd); }
 	}

@@ -157,6 +157,14 @@ public class GameTests : Harness
 		Do("frames 40");
 		Assert.Equal(2, Balance("currency_shell"));
 		Assert.Equal("2", Find<UIInGameController>().moneyText.text);
+		var icon = Find<UIInGameController>().moneyIcon;
+		var rest = icon.scale;
+		Spawn<MoneyObstacle>(Player.transform.position);
+		Do("frames 5");
+		Spawn<MoneyObstacle>(Player.transform.position);
+		Do("frames 60");
+		Assert.Equal("4", Find<UIInGameController>().moneyText.text);
+		Assert.Equal(rest.x, icon.scale.x, 3);
 	}
 
 	[Fact]

@@ -8,6 +8,8 @@ public class MenuTests : Harness
 
 	static bool Active(string name) => GameObject.Find(name) != null;
 
+	int Handled() => Printed.Split("Soomla SocialActionComplete").Length;
+
 	[Fact]
 	public void StartUpKeepsItsObjectsClearsListenersAndLoadsTheGameThroughTheLoadingBar()
 	{
@@ -58,7 +60,11 @@ public class MenuTests : Harness
 		Do("click ShopButton", "frames 2");
 		Assert.Equal(25, GameObject.Find("Content").transform.childCount);
 		Assert.Equal("CAT", GameObject.Find("Content").transform.GetChild(1).Find("Sprite/Name").GetComponent<tk2dTextMesh>().text);
-		Do("swipe Scroll 2", "click Buy");
+		Do("swipe Scroll 1");
+		Find<ShopController>().NextChar();
+		Find<ShopController>().NextChar();
+		Find<ShopController>().PrevChar();
+		Do("click Buy");
 		Assert.Contains("app store: purchase of puppy_product_id cancelled, nothing paid", Printed);
 		Assert.Equal(0, Balance("puppyId"));
 		Assert.True(Find<ShopController>().buttonBuy.GetComponent<tk2dUIItem>().enabled);
@@ -88,10 +94,17 @@ public class MenuTests : Harness
 		Assert.Equal(20, Balance("currency_shell"));
 		Do("click InviteFriend");
 		Assert.Contains("profile: signed in to facebook", Printed);
+		int seen = Handled();
 		Do("click InviteFriend", "invite a b c d");
+		int handlers = Handled() - seen;
 		Assert.Equal(20, Balance("currency_shell"));
+		Soomla.Profile.ProfileEvents.OnInviteFinished(Soomla.Profile.Provider.FACEBOOK, "request", new System.Collections.Generic.List<string>(8) { "a" }, "");
+		Assert.Equal(20, Balance("currency_shell"));
+		Do("click Back", "load Menu", "frames 2", "click ShellsButton");
+		seen = Handled();
 		Do("click InviteFriend", "invite a b c d e");
 		Assert.Equal(120, Balance("currency_shell"));
+		Assert.Equal(handlers, Handled() - seen);
 		Assert.Equal("120", GameObject.Find("FreeMoney/Money").GetComponent<tk2dTextMesh>().text);
 		Do("click InviteFriend", "invite a b c d e f");
 		Assert.Equal(120, Balance("currency_shell"));

@@ -135,15 +135,19 @@ namespace UnityEngine
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
 		public void SetPixels(Color[] colors) { for (int i = 0; i < pixels.Length; i++) pixels[i] = colors[i]; }
 		public void Apply() { }
-		/// <summary>Copies a rectangle of the active render texture (or the screen) to (destX, destY).</summary>
+		/// <summary>Copies a rectangle of the active render texture (or the screen) to (destX, destY); one outside either logs an error and reads nothing.</summary>
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
 			var src = RenderTexture.active ?? RenderTexture.Screen();
+			if (source.x < 0 || source.y < 0 || source.x + source.width > src.width || source.y + source.height > src.height || destX + source.width > width || destY + source.height > height)
+			{
+				Debug.LogError("Trying to read pixels out of bounds");
+				return;
+			}
 			for (int y = 0; y < (int)source.height; y++)
 				for (int x = 0; x < (int)source.width; x++)
 				{
 					int sx = (int)source.x + x, sy = (int)source.y + y;
-					if (sx < 0 || sy < 0 || sx >= src.width || sy >= src.height) continue;
 					SetPixel(destX + x, destY + y, src.pixels[sy * src.width + sx]);
 				}
 		}
