@@ -138,16 +138,16 @@ public class DailyRewardController : MonoBehaviour
 	// Resetting timer after restart
 	void ResetLastTime()
 	{
-		int countDK = StoreInventory.GetItemBalance("daily_Id");
+		int balance = StoreInventory.GetItemBalance("daily_Id");
 
 		// Sets daily_Id to exactly rewriteLastTime by taking or giving the difference.
-		if(rewriteLastTime < countDK)
+		if(rewriteLastTime < balance)
 		{
-			StoreInventory.TakeItem("daily_Id", countDK - rewriteLastTime);
+			StoreInventory.TakeItem("daily_Id", balance - rewriteLastTime);
 		}
-		if(rewriteLastTime > countDK)
+		if(rewriteLastTime > balance)
 		{
-			StoreInventory.GiveItem("daily_Id", rewriteLastTime - countDK);
+			StoreInventory.GiveItem("daily_Id", rewriteLastTime - balance);
 		}
 
 		rewriteLastTime = -1;

@@ -11,14 +11,14 @@ public class GAMEScreenCapturerFromKiller : MonoBehaviour
 			return;
 		}
 		Vector3 position = base.transform.position;
-		base.StartCoroutine(this.go(position));
+		base.StartCoroutine(this.CaptureAtEndOfFrame(position));
 	}
 
 	private void Start()
 	{
 	}
 
-	private IEnumerator go(Vector3 poz)
+	private IEnumerator CaptureAtEndOfFrame(Vector3 poz)
 	{
 		// Position is read before this wait, so the capture uses the spot at death.
 		yield return new WaitForEndOfFrame();

@@ -14,13 +14,13 @@ public class GAMEScreenshotCamera : MonoBehaviour
         if (!enabled) return;
         // A z of -10 keeps the camera in front of the scene at the given x and y.
         transform.position = new Vector3(poz.x, poz.y, -10);
-        var t = GetComponent<Camera>();
-        t.enabled = true;
-		t.Render();
+        var cam = GetComponent<Camera>();
+        cam.enabled = true;
+		cam.Render();
 
 		Texture2D screenShot = new Texture2D(512, 512, TextureFormat.RGB24, false);
 		// Reads the 512x512 area around the centre of the camera's pixel rect, where the killer is.
-		Vector3 corner = correctPoz(new Vector3(t.pixelRect.center.x - 256, t.pixelRect.center.y - 256, 0));
+		Vector3 corner = correctPoz(new Vector3(cam.pixelRect.center.x - 256, cam.pixelRect.center.y - 256, 0));
 		screenShot.ReadPixels(new Rect(corner.x, corner.y, 512, 512), 0, 0);
 		screenShot.Apply();
 

@@ -26,23 +26,23 @@ public class GhostObstacle : DynamicObstacle
 		this.collider.enabled = true;
 		// The seed doubles as upward speed in units per second.
 		this.flowSpeed = this.seed;
-		int num = UnityEngine.Random.Range(0, this.faces.Length);
+		int faceIndex = UnityEngine.Random.Range(0, this.faces.Length);
 		// Index 0 means no face: the sprite is hidden instead of set.
-		if (num > 0)
+		if (faceIndex > 0)
 		{
 			this.face.gameObject.SetActive(true);
-			this.face.SetSprite(this.faces[num]);
+			this.face.SetSprite(this.faces[faceIndex]);
 		}
 		else
 		{
 			this.face.gameObject.SetActive(false);
 		}
-		int num2 = UnityEngine.Random.Range(0, this.hairs.Length);
+		int hairIndex = UnityEngine.Random.Range(0, this.hairs.Length);
 		// Index 0 means no hair, the same as for faces.
-		if (num2 > 0)
+		if (hairIndex > 0)
 		{
 			this.hair.gameObject.SetActive(true);
-			this.hair.SetSprite(this.hairs[num2]);
+			this.hair.SetSprite(this.hairs[hairIndex]);
 		}
 		else
 		{

@@ -23,20 +23,20 @@ public class MoleObstacle : DynamicObstacle
 	{
 		base.Reset();
 		// Integer Range(-1, 1) yields -1 or 0. Mathf.Sign maps 0 to 1, so side is always ±1.
-		float num = Mathf.Sign((float)UnityEngine.Random.Range(-1, 1));
+		float side = Mathf.Sign((float)UnityEngine.Random.Range(-1, 1));
 		this.length = Mathf.Abs(ScreenUtil.Width);
 		base.transform.position = new Vector3(0f, base.transform.position.y, 0f);
 		this.mole = base.GetComponentInChildren<Mole>();
-		this.mole.SetSide(num);
+		this.mole.SetSide(side);
 		// Twice the screen width, so the mole crosses the whole screen.
 		this.mole.SetDistance(this.length * 2f);
 		this.mole.SetSpeed(this.seed);
-		this.mole.gameObject.transform.localPosition = new Vector3(this.length * num, 0f, 0f);
+		this.mole.gameObject.transform.localPosition = new Vector3(this.length * side, 0f, 0f);
 		this.wall = base.GetComponentInChildren<MoleWall>();
 		this.wall.Reset();
 		// The wall sits on the opposite side, 1.25 beyond, and is mirrored toward the mole.
-		this.wall.gameObject.transform.localPosition = new Vector3(-num * this.length + 1.25f * -num, 0f, 0f);
-		this.wall.gameObject.transform.localScale = new Vector3(num, 1f, 1f);
+		this.wall.gameObject.transform.localPosition = new Vector3(-side * this.length + 1.25f * -side, 0f, 0f);
+		this.wall.gameObject.transform.localScale = new Vector3(side, 1f, 1f);
 	}
 
 	public override void Remove()

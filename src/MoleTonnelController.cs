@@ -14,8 +14,8 @@ public class MoleTonnelController : MonoBehaviour
 		for (int i = 0; i < this.count; i++)
 		{
 			// Creates count inactive copies of sample when the scene loads.
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.sample);
-			gameObject.SetActive(false);
+			GameObject copy = UnityEngine.Object.Instantiate<GameObject>(this.sample);
+			copy.SetActive(false);
 		}
 	}
 }

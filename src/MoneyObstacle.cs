@@ -42,11 +42,11 @@ public class MoneyObstacle : DynamicObstacle
 		this.meCollider.enabled = false;
 		CameraController cameraController = UnityEngine.Object.FindObjectOfType<CameraController>();
 		// The target is ScreenUtil.X across and ScreenUtil.Y below the camera's current height.
-		Vector3 vector = new Vector3(ScreenUtil.X, cameraController.transform.position.y - ScreenUtil.Y, 0f);
+		Vector3 target = new Vector3(ScreenUtil.X, cameraController.transform.position.y - ScreenUtil.Y, 0f);
 		GoTweenFlow goTweenFlow = new GoTweenFlow();
 		// Flies for 1 s. The fade starts at 0.4 s and lasts 0.4 s, so completion fires at 0.8 s,
 		// before the flight ends.
-		goTweenFlow.insert(0f, Go.to(base.transform, 1f, new GoTweenConfig().position(vector, false).setEaseType(GoEaseType.BackIn))).insert(0.4f, Go.to(base.GetComponent<tk2dSprite>(), 0.4f, new GoTweenConfig().colorProp("color", new Color(1f, 1f, 1f, 0f), false).onComplete(new Action<AbstractGoTween>(this.CompleteAnimation))));
+		goTweenFlow.insert(0f, Go.to(base.transform, 1f, new GoTweenConfig().position(target, false).setEaseType(GoEaseType.BackIn))).insert(0.4f, Go.to(base.GetComponent<tk2dSprite>(), 0.4f, new GoTweenConfig().colorProp("color", new Color(1f, 1f, 1f, 0f), false).onComplete(new Action<AbstractGoTween>(this.CompleteAnimation))));
 		goTweenFlow.restart(true);
 		goTweenFlow.autoRemoveOnComplete = true;
 	}

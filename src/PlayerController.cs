@@ -78,9 +78,9 @@ public class PlayerController : MonoBehaviour
         bubble.gameObject.SetActive(true);
     }
 
-    public void SetBody(PlayerBody id, int order = -1)
+    public void SetBody(PlayerBody prefab, int order = -1)
     {
-        var newBody = Instantiate<PlayerBody>(id);
+        var newBody = Instantiate<PlayerBody>(prefab);
         newBody.transform.parent = transform;
         newBody.transform.localPosition = new Vector3();
         newBody.transform.eulerAngles = Vector3.zero;
