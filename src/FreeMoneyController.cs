@@ -17,7 +17,7 @@ public class FreeMoneyController : MonoBehaviour
     /// </summary>
     private GameObject AddButton(Transform parent, string icon, string descriptionLocalizationKey, System.Action callback, int reward)
     {
-        GameObject btn = (GameObject)GameObject.Instantiate(this.prefabButton);
+        GameObject btn = GameObject.Instantiate(this.prefabButton);
         btn.name = descriptionLocalizationKey;
         btn.transform.Find("Icon").GetComponent<tk2dSprite>().SetSprite(icon);
         btn.transform.Find("Description").GetComponent<tk2dTextMesh>().text = I2.Loc.ScriptLocalization.Get(descriptionLocalizationKey).ToUpper();

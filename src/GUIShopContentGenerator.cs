@@ -21,7 +21,7 @@ public class GUIShopContentGenerator : MonoBehaviour
 		example = me.GetChild(0).gameObject;
 		example.transform.GetChild(0).gameObject.BroadcastMessage("Initial");
 		for(int child = 0; child < CSC.chars.Length-1; child++){
-			Transform card = (Instantiate(example) as GameObject).transform;
+			Transform card = Instantiate(example).transform;
 			card.SetParent (this.me);
 			// The new card is already parented, so childCount - 1 is its own index. That index
 			// sets both its x offset and its meNum.

@@ -54,6 +54,6 @@ public class Mole : MonoBehaviour
 	public bool IsDone()
 	{
 		// Done once the mole is two units past the end of its distance.
-		return (double)this.distance < -2.0;
+		return this.distance < -2f;
 	}
 }

@@ -23,7 +23,7 @@ public class MoleObstacle : DynamicObstacle
 	{
 		base.Reset();
 		// Integer Range(-1, 1) yields -1 or 0. Mathf.Sign maps 0 to 1, so side is always ±1.
-		float side = Mathf.Sign((float)UnityEngine.Random.Range(-1, 1));
+		float side = Mathf.Sign(UnityEngine.Random.Range(-1, 1));
 		this.length = Mathf.Abs(ScreenUtil.Width);
 		base.transform.position = new Vector3(0f, base.transform.position.y, 0f);
 		this.mole = base.GetComponentInChildren<Mole>();

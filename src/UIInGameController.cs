@@ -30,7 +30,7 @@ public class UIInGameController : MonoBehaviour
 		this.regularText = this.scoreText.text;
 		// The icon's rest scale, which every pulse returns to, even one that starts mid-pulse.
 		this.moneyIconScale = this.moneyIcon.scale;
-		this.best = (ObscuredInt)StoreInventory.GetItemBalance("bestScore_Id");
+		this.best = StoreInventory.GetItemBalance("bestScore_Id");
 		Messenger.AddListener("Soomla:UpdateMoney", new Callback(this.UpdateMoney));
 	}
 
@@ -48,7 +48,7 @@ public class UIInGameController : MonoBehaviour
 
 	private void Restart()
 	{
-		this.best = (ObscuredInt)StoreInventory.GetItemBalance("bestScore_Id");
+		this.best = StoreInventory.GetItemBalance("bestScore_Id");
 		UIInGameController.showMoney = SoomlaHelper.GetBalance("currency_shell");
 	}
 

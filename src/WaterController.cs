@@ -70,7 +70,7 @@ public class WaterController : MonoBehaviour
             var spawnXpoint = spawnPoint.x - (scale);
             // Integer division caps a spawn at 5 rows of 10. With fewer than 10 free slots nothing
             // spawns; 1000 free gives 50, so 5 rows.
-            var rows = (int)(Mathf.Min(maxWater - waterCount, 50) / 10);
+            var rows = Mathf.Min(maxWater - waterCount, 50) / 10;
             GameObject g;
             for (int j = 0; j < rows; j++)
             {
