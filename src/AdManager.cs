@@ -4,8 +4,7 @@ public class AdManager
 {
 	public static void ShowRewardedVideo() {
 		UnityAd ua = new UnityAd ();
-		bool r=ua.ShowRewardedVideoIfAvailable ();
-		if (r == false) {
+		if (!ua.ShowRewardedVideoIfAvailable ()) {
 			string lang=GameObject.Find ("GUI").GetComponent<tk2dTextMesh>().text;
 			if (lang == "RU") {
 				GUIErrorMessage.ShowMessage ("ПРОВЕРЬТЕ ВАШЕ ИНТЕРНЕТ-СОЕДИНЕНИЕ", "ОШИБКА", string.Empty);

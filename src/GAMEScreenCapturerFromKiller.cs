@@ -10,8 +10,7 @@ public class GAMEScreenCapturerFromKiller : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 position = base.transform.position;
-		base.StartCoroutine(this.CaptureAtEndOfFrame(position));
+		base.StartCoroutine(this.CaptureAtEndOfFrame(base.transform.position));
 	}
 
 	private void Start()
@@ -23,6 +22,5 @@ public class GAMEScreenCapturerFromKiller : MonoBehaviour
 		// Position is read before this wait, so the capture uses the spot at death.
 		yield return new WaitForEndOfFrame();
 		UnityEngine.Object.FindObjectOfType<GAMEScreenshotCamera>().TakeScreenshot(poz);
-		yield break;
 	}
 }

@@ -24,8 +24,7 @@ public class GooglePlayManager : MonoBehaviour
         // that point is not caught.
         if (instance != null)
         {
-            System.Exception e = new System.Exception("Two GooglePlayManager on stage!");
-            throw e;
+            throw new System.Exception("Two GooglePlayManager on stage!");
         }
 
         PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder()

@@ -52,8 +52,7 @@ public class RateUsController : MonoBehaviour
 		for (int i = 0; i < 5; i++)
 		{
 			// Turns on the first stars sprites and turns off the rest.
-			int some = (i < stars) ? starOn : starOff;
-			sprites[i].SetSprite(some);
+			sprites[i].SetSprite((i < stars) ? starOn : starOff);
 		}
 		// Five stars open the store page. Any lower rating opens a mail draft, but only when
 		// useMail is set.
@@ -63,9 +62,7 @@ public class RateUsController : MonoBehaviour
 		}
 		else if (useMail)
 		{
-			string email2 = this.EscapeURLForEmail(this.email);
-			string subject2 = this.EscapeURLForEmail(this.subject);
-			Application.OpenURL("mailto:" + email2 + "?subject=" + subject2);
+			Application.OpenURL("mailto:" + this.EscapeURLForEmail(this.email) + "?subject=" + this.EscapeURLForEmail(this.subject));
 		}
 	}
 	private string EscapeURLForEmail(string url)
