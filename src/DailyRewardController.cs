@@ -59,14 +59,14 @@ public class DailyRewardController : MonoBehaviour
 		howManyDailys = StoreInventory.GetItemBalance("count_daily_Id");
 		timeToBonus = false;
 
-		if(howManyDailys == 0)
+		if(howManyDailys == NoRun)
 		{
-			howManyDailys = 2;
+			howManyDailys = use10m;
 			nextBonus = new Vector2(0f, 10f);
 		}
 		else
 		{
-			howManyDailys = 3;
+			howManyDailys = use4h;
             nextBonus = new Vector2(4f, 0f);
 		}
 

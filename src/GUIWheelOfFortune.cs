@@ -135,7 +135,7 @@ public class GUIWheelOfFortune : MonoBehaviour
 		int value = 0;
 		float power = 0;
 		// A count of 2, set by the first claim, uses a fixed start power instead of a random one.
-		if (StoreInventory.GetItemBalance("count_daily_Id") == 2)
+		if (StoreInventory.GetItemBalance("count_daily_Id") == DailyRewardController.use10m)
         {
 			power = 23000;
 		}
