@@ -30,13 +30,13 @@ public class GUIInShopCharSizeController : MonoBehaviour
         SoomlaHelper.UpdateMoney(0);
 
         sprite = GetComponent<tk2dSprite> ();
-		CharacterStockController player = FindObjectOfType<CharacterStockController> ();
+		CharacterStockController stock = FindObjectOfType<CharacterStockController> ();
 		me = transform;
-		sprite.SetSprite (player.chars[meNum].spriteInCollection);
+		sprite.SetSprite (stock.chars[meNum].spriteInCollection);
 		sprite.scale =  new Vector3 (maxSpriteSize, maxSpriteSize,1f);
 		tk2dTextMesh text = me.Find("PlayerCost/CostText").GetComponent<tk2dTextMesh>();
 		text.text = "$0.99";
-		me.parent.name = "Character Card: " + player.chars[meNum].name;
+		me.parent.name = "Character Card: " + stock.chars[meNum].name;
 	}
 	#endregion
 }

@@ -9,8 +9,8 @@ public class GUIShopCharAutoNamer : MonoBehaviour
 	/// </summary>
 	void Initial ()
 	{
-		CharacterStockController player = FindObjectOfType<CharacterStockController> ();
-		GetComponent<tk2dTextMesh>().text = player.chars [transform.parent.GetComponent<GUIInShopCharSizeController> ().meNum].name;
+		CharacterStockController stock = FindObjectOfType<CharacterStockController> ();
+		GetComponent<tk2dTextMesh>().text = stock.chars [transform.parent.GetComponent<GUIInShopCharSizeController> ().meNum].name;
 	}
 	#endregion
 }

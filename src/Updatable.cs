@@ -89,8 +89,8 @@ public class Updatable : MonoBehaviour
 		component.method.Invoke(component.component, new object[] { deltaTime });
 	}
 	
-	public static void Call(UpdatableMethod component, object[] deltaTime)
+	public static void Call(UpdatableMethod component, object[] parameters)
 	{
-		component.method.Invoke(component.component, deltaTime);
+		component.method.Invoke(component.component, parameters);
 	}
 }
