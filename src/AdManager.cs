@@ -7,10 +7,10 @@ public class AdManager
 		if (!ua.ShowRewardedVideoIfAvailable ()) {
 			string lang=GameObject.Find ("GUI").GetComponent<tk2dTextMesh>().text;
 			if (lang == "RU") {
-				GUIErrorMessage.ShowMessage ("ПРОВЕРЬТЕ ВАШЕ ИНТЕРНЕТ-СОЕДИНЕНИЕ", "ОШИБКА", string.Empty);
+				GUIErrorMessage.ShowMessage (GUIErrorMessage.RU_CHECK_CONNECTION_TEXT, GUIErrorMessage.RU_ERROR_HEAD, string.Empty);
 			}
 			if (lang == "EN") {
-				GUIErrorMessage.ShowMessage ("CHECK YOUR INTERNET CONNECTION", "ERROR", string.Empty);
+				GUIErrorMessage.ShowMessage (GUIErrorMessage.EN_CHECK_CONNECTION_TEXT, GUIErrorMessage.EN_ERROR_HEAD, string.Empty);
 			}
 		}
 	}
